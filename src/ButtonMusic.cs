@@ -1,0 +1,42 @@
+using UnityEngine;
+
+public class ButtonMusic : MonoBehaviour
+{
+	public tk2dSprite icon;
+	public GameObject disabledIcon;
+
+	private Color colorOff = new Color(0.5f, 0.5f, 0.5f, 0.75f);
+	private Color colorOn = new Color(1f, 1f, 1f, 1f);
+
+	void Start()
+	{
+		Refresh();
+	}
+	
+	public void OnClick()
+	{
+		MusicManager.musicEnabled = !MusicManager.musicEnabled;
+
+		// Stored as 1 or 0 under "pref_music".
+		PlayerPrefs.SetInt("pref_music", (MusicManager.musicEnabled) ? 1 : 0);
+
+		if (MusicManager.musicEnabled)
+		{
+			MusicManager.PlayLobby();
+		}
+		else
+		{
+			MusicManager.StopLobby();
+		}
+
+		Refresh();
+	}
+	
+	private void Refresh()
+	{
+		// The disabled icon is shown while music is enabled, the reverse of what its name
+		// suggests.
+		disabledIcon.SetActive(MusicManager.musicEnabled);
+		icon.color = (MusicManager.musicEnabled) ? colorOn : colorOff;
+	}
+}

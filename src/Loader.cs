@@ -1,0 +1,23 @@
+using UnityEngine;
+
+public class Loader : MonoBehaviour {
+	public static string SCENE = string.Empty;
+	
+	private int total;
+	
+	private float t0;
+	
+    public void StartPro()
+    {
+    }
+	
+	public void OnComplete()
+	{
+	}
+
+    void Start()
+    {
+        // StartPro runs once, one second after Start.
+        Invoke("StartPro", 1f);
+    }
+}

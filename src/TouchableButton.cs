@@ -1,0 +1,30 @@
+using UnityEngine;
+
+public class TouchableButton : MonoBehaviour
+{
+    public Vector3 pressOffset;
+
+    private Transform trans;
+    private Vector3 localPosition;
+
+    void Start()
+    {
+        trans = this.transform;
+        tk2dButton button = this.GetComponent<tk2dButton>();
+        button.ButtonDownEvent += HandleButtonButtonDownEvent;
+        button.ButtonUpEvent += HandleButtonButtonUpEvent;
+    }
+
+    void HandleButtonButtonUpEvent(tk2dButton source)
+    {
+        trans.localPosition = localPosition;
+    }
+
+    void HandleButtonButtonDownEvent(tk2dButton source)
+    {
+        // The rest position is saved on every press, so press and release must come in pairs or
+        // the button drifts by pressOffset.
+        localPosition = trans.localPosition;
+        trans.localPosition = localPosition + pressOffset;
+    }
+}

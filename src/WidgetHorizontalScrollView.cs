@@ -1,0 +1,258 @@
+using System;
+using UnityEngine;
+
+/// <summary>
+/// Drag-scrollable grid of 25 level tiles; the content follows the drag, then eases back inside
+/// [minX, maxX] once released.
+/// </summary>
+public class WidgetHorizontalScrollView : MonoBehaviour
+{
+  private const float x0 = 0f;
+  private const float y0 = -45f;
+  private const float dx = 150f;
+  private const float dy = 100f;
+  private const int NONE = 0;
+  private const int MOVE = 1;
+  public GameObject levelSpritePrefab;
+  public GameController controller;
+  private Transform content;
+  private float minX;
+  private float maxX;
+  private Vector3 downPosition;
+  private Vector3 startPosition;
+  private int mode;
+  private bool startMoving;
+  private bool touched;
+  private float speed;
+  private float VELOCITY = 10f;
+  private VelocityTracker tracker = new VelocityTracker();
+  private Vector3 currentPosition = new Vector3();
+  private int finger_id = -1;
+  private LevelSprite touchedLevel;
+  private LevelSprite[] levels;
+  private Vector2 touchPos = new Vector2(0.0f, 0.0f);
+
+  private void Awake()
+  {
+    if (Game.current == null)
+      SaveLoad.Load();
+    this.content = this.transform;
+    this.mode = 0;
+    this.tracker.Reset();
+    this.currentPosition = this.content.localPosition;
+    // Slot i holds level i+1, which UnlockLevel and GetLevelByNo rely on. Positions lie on a 150 x
+    // 100 grid, from x -300..300 and y -245..155.
+    this.levels = new LevelSprite[25];
+    this.levels[0] = this.CreateLevel(1, new Vector3(0.0f, -45f, -10f));
+    this.levels[1] = this.CreateLevel(2, new Vector3(0.0f, 55f, -10f));
+    this.levels[2] = this.CreateLevel(3, new Vector3(150f, -45f, -10f));
+    this.levels[3] = this.CreateLevel(4, new Vector3(-150f, -45f, -10f));
+    this.levels[4] = this.CreateLevel(5, new Vector3(0.0f, -145f, -10f));
+    this.levels[5] = this.CreateLevel(6, new Vector3(-150f, 55f, -10f));
+    this.levels[6] = this.CreateLevel(7, new Vector3(-150f, -145f, -10f));
+    this.levels[7] = this.CreateLevel(8, new Vector3(150f, 55f, -10f));
+    this.levels[8] = this.CreateLevel(9, new Vector3(150f, -145f, -10f));
+    this.levels[9] = this.CreateLevel(10, new Vector3(300f, -45f, -10f));
+    this.levels[10] = this.CreateLevel(11, new Vector3(-300f, -45f, -10f));
+    this.levels[11] = this.CreateLevel(12, new Vector3(0.0f, 155f, -10f));
+    this.levels[12] = this.CreateLevel(13, new Vector3(0.0f, -245f, -10f));
+    this.levels[13] = this.CreateLevel(14, new Vector3(-150f, 155f, -10f));
+    this.levels[14] = this.CreateLevel(15, new Vector3(150f, -245f, -10f));
+    this.levels[15] = this.CreateLevel(16, new Vector3(-300f, -145f, -10f));
+    this.levels[16] = this.CreateLevel(17, new Vector3(300f, 55f, -10f));
+    this.levels[17] = this.CreateLevel(18, new Vector3(300f, -145f, -10f));
+    this.levels[18] = this.CreateLevel(19, new Vector3(-300f, 55f, -10f));
+    this.levels[19] = this.CreateLevel(20, new Vector3(-150f, -245f, -10f));
+    this.levels[20] = this.CreateLevel(21, new Vector3(150f, 155f, -10f));
+    this.levels[21] = this.CreateLevel(22, new Vector3(300f, 155f, -10f));
+    this.levels[22] = this.CreateLevel(23, new Vector3(-300f, 155f, -10f));
+    this.levels[23] = this.CreateLevel(24, new Vector3(300f, -245f, -10f));
+    this.levels[24] = this.CreateLevel(25, new Vector3(-300f, -245f, -10f));
+  }
+  public void Refresh()
+  {
+    // Re-runs Init on each tile with its current level number so tile state is re-read from the
+    // controller.
+    foreach (var levelSprite in levels) levelSprite.Init(levelSprite.levelNo, controller);
+  }
+  public LevelSprite CreateLevel(int levelNo, Vector3 position)
+  {
+    GameObject gameObject = (GameObject) UnityEngine.Object.Instantiate((UnityEngine.Object) this.levelSpritePrefab);
+    gameObject.transform.parent = this.content;
+    gameObject.transform.localPosition = position;
+    LevelSprite component = gameObject.GetComponent<LevelSprite>();
+    component.Init(levelNo, this.controller);
+    return component;
+  }
+
+  /// <summary>
+  /// Init sets only the clamp range. Reset jumps the content to x=0 immediately but leaves
+  /// currentPosition as it was.
+  /// </summary>
+  public void Init(float min, float max)
+  {
+    this.minX = min;
+    this.maxX = max;
+    this.Reset();
+  }
+
+    public void UnlockLevel(int level)
+    {
+        // level is 1-based; 1..25 is the valid range, and anything outside throws IndexOutOfRange.
+        levels[level - 1].Unlock();
+    }
+    public LevelSprite GetLevelByNo(int level)
+    {
+        return levels[level - 1];
+    }
+
+  private void Update()
+  {
+    if (Input.touchCount != 0)
+    {
+      for (int index = 0; index < Input.touchCount; ++index)
+      {
+        Touch touch = Input.touches[index];
+        // The first finger seen becomes the tracked finger. Other fingers are ignored until it
+        // ends or is cancelled, which resets finger_id to -1.
+        if (this.finger_id == -1) this.finger_id = touch.fingerId;
+        if (touch.fingerId == this.finger_id)
+        {
+          if (touch.phase == TouchPhase.Began)
+          {
+            Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
+            RaycastHit hitInfo;
+            // A press starts only when this collider is hit and nothing lies in front of it along
+            // the ray. The 0.01 margin keeps this collider itself from counting as a blocker.
+            if (this.gameObject.collider.Raycast(ray, out hitInfo, 1000f) && !Physics.Raycast(ray, hitInfo.distance - 0.01f))
+              this.onTouchDown(Camera.main.ScreenToWorldPoint((Vector3) touch.position));
+          }
+          else if (touch.phase == TouchPhase.Moved)
+            this.onTouchMove(Camera.main.ScreenToWorldPoint((Vector3) touch.position));
+          else if (touch.phase == TouchPhase.Ended || touch.phase == TouchPhase.Canceled)
+          {
+            this.onTouchUp(Camera.main.ScreenToWorldPoint((Vector3) touch.position));
+            this.finger_id = -1;
+            this.mode = 0;
+          }
+        }
+      }
+    }
+    else if (Input.GetMouseButtonDown(0))
+    {
+      Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
+      RaycastHit hitInfo;
+      if (this.gameObject.collider.Raycast(ray, out hitInfo, 1000f) && !Physics.Raycast(ray, hitInfo.distance - 0.01f))
+        this.onTouchDown(Camera.main.ScreenToWorldPoint(Input.mousePosition));
+    }
+    else if (Input.GetMouseButtonUp(0))
+    {
+      this.onTouchUp(Camera.main.ScreenToWorldPoint(Input.mousePosition));
+      this.mode = 0;
+    }
+    else if (this.touched)
+      this.onTouchMove(Camera.main.ScreenToWorldPoint(Input.mousePosition));
+    // While dragging, speed keeps its last value. Once released, content outside the range eases
+    // back ten times faster than content inside it.
+    if (this.mode == 0)
+    {
+      if ((double) this.content.localPosition.x > (double) this.maxX || (double) this.content.localPosition.x < (double) this.minX)
+        this.speed = this.VELOCITY;
+      else
+        this.speed = 1f;
+    }
+    // Eases toward currentPosition each frame. A factor of deltaTime*50 tracks the finger closely;
+    // at 60 fps that is about 0.83 of the gap per frame.
+    this.content.localPosition = Vector3.Lerp(this.content.localPosition, this.currentPosition, this.mode == 1 ? Time.deltaTime * 50f : Time.deltaTime * this.speed);
+  }
+
+  private float getX()
+  {
+    return this.content.localPosition.x;
+  }
+
+  private void setX(float x)
+  {
+    this.currentPosition.x = x;
+  }
+
+  private void move(float newX)
+  {
+    // Clamping is skipped during a drag, so the content can be pulled past the edges and springs
+    // back after release.
+    if (this.mode != 1)
+      newX = Mathf.Min(Mathf.Max(newX, this.minX), this.maxX);
+    this.setX(newX);
+  }
+
+  private void onTouchDown(Vector3 position)
+  {
+    this.touchedLevel = null;
+    if (this.mode == 0)
+    {
+      this.touched = true;
+      this.mode = 1;
+      this.downPosition = position;
+      this.currentPosition = this.content.localPosition;
+      if (this.tracker != null)
+        this.tracker.Reset();
+    }
+    
+    // Moves the world point into tile-local space; the 512/300 offset assumes the fixed camera
+    // layout this screen uses.
+    touchPos.x = position.x-512;
+    touchPos.y = position.y-300;
+    
+    // Only the first tile containing the point is pressed, so overlapping tiles resolve by array
+    // order.
+    foreach (LevelSprite level in this.levels)
+    {
+      if (level.Contains(touchPos))
+      {
+        level.OnTouchDown();
+        this.touchedLevel = level;
+        break;
+      }
+    }
+  }
+
+  private void onTouchMove(Vector3 position)
+  {
+    if (!this.touched || this.mode != 1)
+      return;
+    this.move(this.getX() + (position.x - this.downPosition.x));
+    // Records per-frame displacement per unit of time, scaled down by 100. getVelocityX()*100 on
+    // release undoes that scaling for the fling distance.
+    this.tracker.AddEventX((float) (((double) position.x - (double) this.downPosition.x) / ((double) Time.deltaTime * 100.0)));
+    this.downPosition = position;
+  }
+
+  private void onTouchUp(Vector3 position)
+  {
+    if (!this.touched)
+      return;
+    if (this.mode == 1)
+    {
+      // mode is cleared before move, so the fling target gets clamped to the range.
+      this.mode = 0;
+      this.move(this.getX() + this.tracker.getVelocityX() * 100f);
+    }
+    this.touched = false;
+    touchPos.x = position.x-512;
+    touchPos.y = position.y-300;
+    if (!((UnityEngine.Object) this.touchedLevel != (UnityEngine.Object) null))
+      return;
+    this.touchedLevel.OnTouchUp();
+    // A click fires only if the release lands on the same tile that was pressed; dragging off it
+    // cancels the click.
+    if (this.touchedLevel.Contains(touchPos))
+      this.touchedLevel.OnClick();
+    this.touchedLevel = null;
+  }
+
+  public void Reset()
+  {
+    Vector3 localPosition = this.content.localPosition;
+    this.content.localPosition = new Vector3(0.0f, 0.0f, localPosition.z);
+  }
+}
