@@ -7,6 +7,7 @@ public class ButtonAnimeSprite : MonoBehaviour {
 	
 	void Awake()
 	{
+		Off();
 	}
 	
 	void On()

@@ -27,7 +27,7 @@ public class ButtonHintDinamit : MonoBehaviour {
             SaveLoad.Load();
         }
 		// The bomb is available once more than TIME_HINT3 seconds have passed since its last use.
-		active = System.DateTime.Now.Subtract(Game.current.timeHint3).TotalSeconds>Game.current.TIME_HINT3;
+		active = QA.INFINITE_HINTS || System.DateTime.Now.Subtract(Game.current.timeHint3).TotalSeconds>Game.current.TIME_HINT3;
 
 		rect = clipped.ClipRect;
 		if(!active)
@@ -38,7 +38,7 @@ public class ButtonHintDinamit : MonoBehaviour {
 	
 	void Refresh()
 	{
-		active = System.DateTime.Now.Subtract(Game.current.timeHint3).TotalSeconds>Game.current.TIME_HINT3;
+		active = QA.INFINITE_HINTS || System.DateTime.Now.Subtract(Game.current.timeHint3).TotalSeconds>Game.current.TIME_HINT3;
 
 		if(!active)
 		{

@@ -27,7 +27,7 @@ public class ButtonHintLights : MonoBehaviour
 			SaveLoad.Load();
 		}
 
-		active = (DateTime.Now.Subtract(Game.current.timeHint1).TotalSeconds > Game.current.TIME_HINT1);
+		active = QA.INFINITE_HINTS || (DateTime.Now.Subtract(Game.current.timeHint1).TotalSeconds > Game.current.TIME_HINT1);
 		rect = clipped.ClipRect;
 
 		if (!active)
@@ -45,7 +45,7 @@ public class ButtonHintLights : MonoBehaviour
 
 	public void Refresh()
 	{
-		active = (DateTime.Now.Subtract(Game.current.timeHint1).TotalSeconds > Game.current.TIME_HINT1);
+		active = QA.INFINITE_HINTS || (DateTime.Now.Subtract(Game.current.timeHint1).TotalSeconds > Game.current.TIME_HINT1);
 
 		if (!active)
 		{

@@ -21,7 +21,7 @@ public class ButtonHintMagneto : MonoBehaviour
 			SaveLoad.Load();
 		}
 
-		active = (DateTime.Now.Subtract(Game.current.timeHint2).TotalSeconds > Game.current.TIME_HINT2);
+		active = QA.INFINITE_HINTS || (DateTime.Now.Subtract(Game.current.timeHint2).TotalSeconds > Game.current.TIME_HINT2);
 
 		rect = clipped.ClipRect;
 		
@@ -33,7 +33,7 @@ public class ButtonHintMagneto : MonoBehaviour
 
 	private void Refresh()
 	{
-		active = (DateTime.Now.Subtract(Game.current.timeHint2).TotalSeconds > Game.current.TIME_HINT2);
+		active = QA.INFINITE_HINTS || (DateTime.Now.Subtract(Game.current.timeHint2).TotalSeconds > Game.current.TIME_HINT2);
 
 		if (!active)
 		{

@@ -14,6 +14,8 @@ public class DownloadComponent : MonoBehaviour {
             Destroy(gameObject);
             return;
         }
+        instance = this;
+        DontDestroyOnLoad(gameObject);
     }
 	
 	public static void Release()
@@ -29,10 +31,24 @@ public class DownloadComponent : MonoBehaviour {
 
 	public static void StartDownloadInBackground()
 	{
+		if(instance != null)
+			instance._StartDownloadInBackground();
 	}
 	
 	public void _StartDownloadInBackground()
 	{
+		if(isDownload) return;
+		isDownload = true;
+		StartCoroutine(DownloadAll());
+	}
+	
+	private IEnumerator DownloadAll()
+	{
+		foreach(HiddenObjectGame game in HiddenObjectGame.games.ToArray())
+		{
+			yield return DownloadFile(game.server_path, Path.Combine(Application.persistentDataPath, game.local_path), game.name);
+		}
+		_Release();
 	}
 	
 	/// <summary>

@@ -86,7 +86,7 @@ public class GameController : MonoBehaviour {
 			InvokeRepeating("QuestCycle",1,1f);
 		}
 		
-		if(game.player_level>=3)
+		if(game.player_level>=3 && Constants.ADS_ENABLED)
 		{
 			AmazonAdsController.ShowFullscreenAds();
 		}
@@ -477,6 +477,7 @@ public class GameController : MonoBehaviour {
 		
 		game.RemoveQuest(quest);
 		
+		Loader.SCENE = "SceneMain";
 		DestroyWithAlpha.Activate("SceneLoading");
 	}
 	 

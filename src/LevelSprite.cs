@@ -37,7 +37,7 @@ public class LevelSprite : MonoBehaviour {
     public void Init (int no, GameController controller) {
         this.controller = controller;
         this.levelNo = no;
-        enabled = (Constants.DEBUG_SELECT || Game.current.player_level >= levelNo ? true : false);
+        enabled = (Constants.DEBUG_SELECT || QA.UNLOCK_ALL || Game.current.player_level >= levelNo ? true : false);
         
         // The hit rect is 143 x 94, centred on the position at Init time. Moving the tile later
         // does not move the rect.

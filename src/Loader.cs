@@ -9,6 +9,7 @@ public class Loader : MonoBehaviour {
 	
     public void StartPro()
     {
+        Application.LoadLevel(SCENE);
     }
 	
 	public void OnComplete()

@@ -87,5 +87,8 @@ public class QAText : MonoBehaviour
 
     public void ResetHints()
     {
+        Game.current.timeHint1 = System.DateTime.MinValue;
+        Game.current.timeHint2 = System.DateTime.MinValue;
+        Game.current.timeHint3 = System.DateTime.MinValue;
     }
 }

@@ -113,7 +113,7 @@ public class QuestSprite : MonoBehaviour
     private void UpdateTime()
     {
         // The countdown pauses while any dialog is open.
-        if (controller.IsDialogVisible()) { return; }
+        if (controller.IsDialogVisible() || QA.INFINITE_TIME) { return; }
 
         // Once the remaining time drops below 40 the quest is marked accepted automatically, its
         // arrow fades out over 1 s, and both arrows are hidden after 2 s.

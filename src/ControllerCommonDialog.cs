@@ -1,0 +1,6 @@
+/// <summary>
+/// The tester options dialog.
+/// </summary>
+public class ControllerCommonDialog : Dialog
+{
+}
