@@ -50,9 +50,10 @@ public abstract class UITweener : IgnoreTimeScale
 			factor = factor > 1f ? 2f - factor : -factor;
 			forward = !forward;
 		}
-		else if (style == Style.Once && (forward ? factor >= 1f : factor <= 0f))
+		else if (style == Style.Once && (forward ? factor > 0.9999f : factor < 0.0001f))
 		{
-			factor = Mathf.Clamp01(factor);
+			// The margin keeps float steps from finishing a frame late.
+			factor = forward ? 1f : 0f;
 			OnUpdate(Ease(factor));
 			// Disabled before the message, so that a receiver may play it again.
 			enabled = false;

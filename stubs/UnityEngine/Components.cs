@@ -1,6 +1,7 @@
 // Stand-in for the Unity engine's Component, Behaviour, MonoBehaviour (invokes, coroutines), WaitForSeconds and Time.
 using System;
 using System.Collections;
+using System.Collections.Generic;
 
 namespace UnityEngine
 {
@@ -78,7 +79,7 @@ namespace UnityEngine
 	public class Coroutine : YieldInstruction
 	{
 		internal MonoBehaviour owner;
-		internal System.Collections.Generic.Stack<IEnumerator> stack = new System.Collections.Generic.Stack<IEnumerator>();
+		internal Stack<IEnumerator> stack = new Stack<IEnumerator>();
 		internal object wait;
 		internal float until;
 		internal int frame = -1;

@@ -61,6 +61,5 @@ namespace UnityEngine
 				Host.Sync(gameObject);
 			}
 		}
-
 	}
 }
