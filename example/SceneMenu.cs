@@ -47,6 +47,29 @@ public static class SceneMenu
 		GameController controller = B.Add<GameController>("GameController");
 		GameObject control = controller.gameObject;
 
+		// The tester dialog, first so that its QAText loads the tester flags before the tiles read them
+		ControllerCommonDialog tester = MakeDialog<ControllerCommonDialog>("DialogTester", "Tester", null, -250);
+		QAText Qa(string name, Transform parent, string handler, string label, float x, float y)
+		{
+			tk2dButton button = B.Button(name, parent, null, handler, x, y, -2);
+			button.targetObject = button.gameObject;
+			QAText qa = button.gameObject.AddComponent<QAText>();
+			qa.text = B.Text("Text", button.transform, label, 0, 0, -1);
+			qa.dialog = tester;
+			return qa;
+		}
+		Transform testerPanel = tester.dialog.transform;
+		Qa("ButtonQALevels", testerPanel, "CheckLevels", "", 0, 150).levels = true;
+		Qa("ButtonQAHints", testerPanel, "CheckHints", "", 0, 100).hints = true;
+		Qa("ButtonQATime", testerPanel, "CheckTime", "", 0, 50).time = true;
+		Qa("ButtonQAObjects", testerPanel, "CheckObjects", "", 0, 0).objects = true;
+		Qa("ButtonQARateMe", testerPanel, "ResetRateMe", "Reset Rate Me", 0, -50).rate_me = true;
+		Qa("ButtonQAResetHints", testerPanel, "ResetHints", "Reset Hints", 0, -100).reset_hints = true;
+		Qa("ButtonQAClose", testerPanel, "OnClose", "Close", 0, -150);
+		DialogCloser closer = B.Add<DialogCloser>("DialogCloser");
+		closer.dialog = tester;
+		B.Button("ButtonTesterClose", testerPanel, closer.gameObject, "OnCloseClick", 280, 180, -2);
+
 		// The level grid: content at x 0 under a parent at the screen centre
 		GameObject levelPrefab = Host.Prefab("LevelSprite");
 		LevelSprite level = levelPrefab.AddComponent<LevelSprite>();
@@ -87,6 +110,7 @@ public static class SceneMenu
 		{
 			T d = B.Add<T>(name, null, 512, 300, z);
 			d.dialog = B.Obj("Panel", d.transform);
+			B.Collider(d.dialog, 1024, 600);
 			B.Sprite<tk2dSprite>("Background", d.dialog.transform, "dialog_bg", 0, 0, 5);
 			if (title != null)
 			{
@@ -176,29 +200,6 @@ public static class SceneMenu
 		bag.collection = items;
 		boxGrid.dialogBag = bag;
 		controller.dialogBag = bag;
-
-		// The tester dialog
-		ControllerCommonDialog tester = MakeDialog<ControllerCommonDialog>("DialogTester", "Tester", null, -250);
-		QAText Qa(string name, Transform parent, string handler, string label, float x, float y)
-		{
-			tk2dButton button = B.Button(name, parent, null, handler, x, y, -2);
-			button.targetObject = button.gameObject;
-			QAText qa = button.gameObject.AddComponent<QAText>();
-			qa.text = B.Text("Text", button.transform, label, 0, 0, -1);
-			qa.dialog = tester;
-			return qa;
-		}
-		Transform testerPanel = tester.dialog.transform;
-		Qa("ButtonQALevels", testerPanel, "CheckLevels", "", 0, 150).levels = true;
-		Qa("ButtonQAHints", testerPanel, "CheckHints", "", 0, 100).hints = true;
-		Qa("ButtonQATime", testerPanel, "CheckTime", "", 0, 50).time = true;
-		Qa("ButtonQAObjects", testerPanel, "CheckObjects", "", 0, 0).objects = true;
-		Qa("ButtonQARateMe", testerPanel, "ResetRateMe", "Reset Rate Me", 0, -50).rate_me = true;
-		Qa("ButtonQAResetHints", testerPanel, "ResetHints", "Reset Hints", 0, -100).reset_hints = true;
-		Qa("ButtonQAClose", testerPanel, "OnClose", "Close", 0, -150);
-		DialogCloser closer = B.Add<DialogCloser>("DialogCloser");
-		closer.dialog = tester;
-		B.Button("ButtonTesterClose", testerPanel, closer.gameObject, "OnCloseClick", 280, 180, -2);
 
 		// Top bar
 		PanelExperience experience = B.Add<PanelExperience>("PanelExperience", null, 300, 570, -20);

@@ -14,11 +14,14 @@ public static class Shell
 	public static void Run(string scene, TextReader input)
 	{
 		Host.Load(scene);
+		Host.Frame();
 		string line;
 		while (!Host.Quit && (line = input.ReadLine()) != null && line.Trim() != "quit")
 		{
 			Command(line);
 		}
+		// Quitting destroys every object, as the engine does, so OnDestroy handlers save.
+		Host.Reset();
 	}
 
 	public static void Command(string line)
@@ -180,16 +183,26 @@ public static class Shell
 			{
 				s += " [" + sprite.spriteName + "]";
 			}
-			float alpha = sprite != null ? sprite.color.a : text != null ? text.color.a : 1;
-			if (alpha < 1)
+			Color c = sprite != null ? sprite.color : text != null ? text.color : Color.white;
+			if (c.r < 1 || c.g < 1 || c.b < 1)
 			{
-				s += " alpha " + alpha.ToString("0.00", CultureInfo.InvariantCulture);
+				s += " colour " + c.r.ToString("0.00", CultureInfo.InvariantCulture) + "," + c.g.ToString("0.00", CultureInfo.InvariantCulture) + "," + c.b.ToString("0.00", CultureInfo.InvariantCulture);
+			}
+			if (c.a < 1)
+			{
+				s += " alpha " + c.a.ToString("0.00", CultureInfo.InvariantCulture);
 			}
 			if (dialog != null)
 			{
 				s += dialog.isVisible ? " open" : " closed";
 			}
+			// In screen pixels, as tap takes them, where the scene has a camera.
 			Vector3 p = go.transform.position;
+			Camera camera = Camera.main;
+			if (camera != null)
+			{
+				p = (p - camera.transform.position) * (300 / camera.orthographicSize) + new Vector3(512, 300, 0);
+			}
 			Host.Print(s + " at (" + Math.Round(p.x) + ", " + Math.Round(p.y) + ")");
 		}
 		foreach (string label in Host.GuiLabels)
