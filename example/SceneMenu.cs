@@ -47,7 +47,7 @@ public static class SceneMenu
 		GameController controller = B.Add<GameController>("GameController");
 		GameObject control = controller.gameObject;
 
-		// The tester dialog, first so that its QAText loads the tester flags before the tiles read them
+		// The tester dialog
 		ControllerCommonDialog tester = MakeDialog<ControllerCommonDialog>("DialogTester", "Tester", null, -250);
 		QAText Qa(string name, Transform parent, string handler, string label, float x, float y)
 		{
@@ -69,6 +69,25 @@ public static class SceneMenu
 		DialogCloser closer = B.Add<DialogCloser>("DialogCloser");
 		closer.dialog = tester;
 		B.Button("ButtonTesterClose", testerPanel, closer.gameObject, "OnCloseClick", 280, 180, -2);
+
+		// The slide-out menu, before the tiles: its ButtonQADebug loads the tester flags (the tester dialog's own
+		// buttons wake only when it opens)
+		ButtonMenu menu = B.Add<ButtonMenu>("Menu", null, 960, 540, -30);
+		B.Button("ButtonMenu", menu.transform, menu.gameObject, "OnMenuClick", 0, 0, -1);
+		menu.menuClosed = B.Sprite<tk2dSprite>("MenuClosed", menu.transform, "menu_closed", 0, -60, -1).gameObject;
+		menu.menuOpened = B.Obj("MenuOpened", menu.transform, -40, -150, -1);
+		Transform opened = menu.menuOpened.transform;
+		B.Button("ButtonOptions", opened, control, "OnClickOptions", 0, 60).gameObject.AddComponent<TouchableButton>().pressOffset = new Vector3(0, -3, 0);
+		ButtonMusic music = B.Button("ButtonMusic", opened, null, "OnClick", 0, 0).gameObject.AddComponent<ButtonMusic>();
+		music.GetComponent<tk2dButton>().targetObject = music.gameObject;
+		music.icon = B.Sprite<tk2dSprite>("Icon", music.transform, "music");
+		music.disabledIcon = B.Sprite<tk2dSprite>("Disabled", music.transform, "music_off", 0, 0, -1).gameObject;
+		ButtonSound sound = B.Button("ButtonSound", opened, null, "OnCheckSound", 0, -60).gameObject.AddComponent<ButtonSound>();
+		sound.GetComponent<tk2dButton>().targetObject = sound.gameObject;
+		sound.icon = B.Sprite<tk2dSprite>("Icon", sound.transform, "sound");
+		sound.disabledIcon = B.Sprite<tk2dSprite>("Disabled", sound.transform, "sound_off", 0, 0, -1).gameObject;
+		B.Button("ButtonTester", opened, closer.gameObject, "OnOpenClick", 0, -120);
+		Qa("ButtonQADebug", opened, "ClickDebug", "Debug", 0, -180);
 
 		// The level grid: content at x 0 under a parent at the screen centre
 		GameObject levelPrefab = Host.Prefab("LevelSprite");
@@ -217,23 +236,7 @@ public static class SceneMenu
 		PanelEnergyShow energy = B.Add<PanelEnergyShow>("PanelEnergyShow", null, 560, 570, -20);
 		energy.text = B.Text("Text", energy.transform, "", 0, 0, -1);
 
-		// The slide-out menu and the bottom buttons
-		ButtonMenu menu = B.Add<ButtonMenu>("Menu", null, 960, 540, -30);
-		B.Button("ButtonMenu", menu.transform, menu.gameObject, "OnMenuClick", 0, 0, -1);
-		menu.menuClosed = B.Sprite<tk2dSprite>("MenuClosed", menu.transform, "menu_closed", 0, -60, -1).gameObject;
-		menu.menuOpened = B.Obj("MenuOpened", menu.transform, -40, -150, -1);
-		Transform opened = menu.menuOpened.transform;
-		B.Button("ButtonOptions", opened, control, "OnClickOptions", 0, 60).gameObject.AddComponent<TouchableButton>().pressOffset = new Vector3(0, -3, 0);
-		ButtonMusic music = B.Button("ButtonMusic", opened, null, "OnClick", 0, 0).gameObject.AddComponent<ButtonMusic>();
-		music.GetComponent<tk2dButton>().targetObject = music.gameObject;
-		music.icon = B.Sprite<tk2dSprite>("Icon", music.transform, "music");
-		music.disabledIcon = B.Sprite<tk2dSprite>("Disabled", music.transform, "music_off", 0, 0, -1).gameObject;
-		ButtonSound sound = B.Button("ButtonSound", opened, null, "OnCheckSound", 0, -60).gameObject.AddComponent<ButtonSound>();
-		sound.GetComponent<tk2dButton>().targetObject = sound.gameObject;
-		sound.icon = B.Sprite<tk2dSprite>("Icon", sound.transform, "sound");
-		sound.disabledIcon = B.Sprite<tk2dSprite>("Disabled", sound.transform, "sound_off", 0, 0, -1).gameObject;
-		B.Button("ButtonTester", opened, closer.gameObject, "OnOpenClick", 0, -120);
-		Qa("ButtonQADebug", opened, "ClickDebug", "Debug", 0, -180);
+		// The bottom buttons
 
 		ImageButton collectionsButton = B.Button("ButtonCollections", null, control, "OnClickCollections", 50, 560, -20).gameObject.AddComponent<ImageButton>();
 		collectionsButton.icon = B.Sprite<tk2dSprite>("Icon", collectionsButton.transform, "collections", 0, 0, -1);
