@@ -90,6 +90,9 @@ public static class SceneMain
 		dinamit.clipped = Clip(dinamit.transform);
 
 		B.Button("ButtonZoomOut", null, panel.gameObject, "ZoomOut", -460, 260, -50);
+		B.Button("ButtonZoomInStart", null, panel.gameObject, "ZoomInStart", -460, 200, -50);
+		B.Button("ButtonZoomOutStart", null, panel.gameObject, "ZoomOutStart", -460, 140, -50);
+		B.Button("ButtonZoomFinish", null, panel.gameObject, "ZoomFinish", -460, 80, -50);
 
 		HintSprite hint = B.Add<HintSprite>("Hint", null, 0, 0, -30);
 		hint.stars = new Transform[12];
