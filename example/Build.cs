@@ -58,6 +58,19 @@ public static class Build
 	}
 
 	/// <summary>
+	/// The money panel, with the coins that a gain shows.
+	/// </summary>
+	public static PanelMoney Money(float x, float y)
+	{
+		PanelMoney money = Add<PanelMoney>("PanelMoney", null, x, y, -20);
+		money.text = Text("Text", money.transform, "", 0, 0, -1);
+		GameObject anime = Host.Prefab("MoneyAnime");
+		Sprite<tk2dSprite>("Coins", anime.transform, "coins");
+		money.animePrefab = anime;
+		return money;
+	}
+
+	/// <summary>
 	/// The scene camera: orthographic, 600 world units high at size 300.
 	/// </summary>
 	public static Camera Camera(float x, float y, float size = 300)

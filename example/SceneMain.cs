@@ -3,7 +3,7 @@ using B = Build;
 
 /// <summary>
 /// The game scene: the field (DraggablePanel) with the round's hidden objects, the three hint
-/// buttons and their prefabs. Camera at the origin, so world = screen - (512, 300) and at zoom 1
+/// buttons and their prefabs, the money panel. Camera at the origin, so world = screen - (512, 300) and at zoom 1
 /// field coordinates are screen pixels.
 /// </summary>
 public static class SceneMain
@@ -117,6 +117,8 @@ public static class SceneMain
 		B.Collider(shelf, 1024, 200);
 		shelf.AddComponent<TopShelf>();
 
+		// The round's reward counts up here, where the lobby shows its money
+		B.Money(208, 270);
 		B.Add<EffectCreator>("EffectCreator");
 		Scenes.Fader();
 	}

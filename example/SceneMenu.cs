@@ -9,7 +9,9 @@ public static class SceneMenu
 {
 	public static void Build()
 	{
-		B.Camera(512, 300);
+		// NGUI's event source and the drag camera sit on the camera the lobby is seen through
+		GameObject camera = B.Camera(512, 300).gameObject;
+		camera.AddComponent<UICamera>();
 
 		// Services and singletons
 		B.Add<Analitics>("Analitics");
@@ -39,10 +41,16 @@ public static class SceneMenu
 		Activator activator = B.Add<Activator>("Activator", back.transform);
 		activator.time = 3;
 		activator.toDo = new GameObject[] { butterfly };
-		B.Add<UICheckboxControlledComponent>("SunSwitch", back.transform).target = sun;
-		B.Add<UICheckboxControlledObject>("ButterflySwitch", back.transform).target = butterfly;
-		UIDraggableCamera dragged = B.Add<UIDraggableCamera>("DraggableCamera", back.transform);
-		B.Add<UIDragCamera>("DragArea", back.transform).draggableCamera = dragged;
+		UICheckboxControlledComponent sunSwitch = B.Add<UICheckboxControlledComponent>("SunSwitch", back.transform);
+		sunSwitch.target = sun;
+		sunSwitch.gameObject.AddComponent<UICheckbox>();
+		UICheckboxControlledObject butterflySwitch = B.Add<UICheckboxControlledObject>("ButterflySwitch", back.transform);
+		butterflySwitch.target = butterfly;
+		butterflySwitch.gameObject.AddComponent<UICheckbox>();
+		// The drag area: the top bar's middle, clear of the level grid and the quest panels
+		UIDragCamera dragArea = B.Add<UIDragCamera>("DragArea", back.transform, 0, 260);
+		B.Collider(dragArea.gameObject, 240, 80);
+		dragArea.draggableCamera = camera.AddComponent<UIDraggableCamera>();
 
 		GameController controller = B.Add<GameController>("GameController");
 		GameObject control = controller.gameObject;
@@ -174,6 +182,8 @@ public static class SceneMenu
 		details.textName = B.Text("Name", details.dialog.transform, "", 0, 100, -1);
 		details.textFound = B.Text("Found", details.dialog.transform, "", 0, 0, -1);
 		details.textMode = B.Text("Mode", details.dialog.transform, "", 0, -100, -1);
+		details.buttonPlay = B.Button("ButtonDetailsPlay", details.dialog.transform, details.gameObject, "OnClickPlay", 0, -180, -2).gameObject;
+		B.Text("Text", details.buttonPlay.transform, "Play", 0, 0, -1);
 		controller.levelDetailDialog = details;
 
 		DialogQuestDetails questDetails = MakeDialog<DialogQuestDetails>("DialogQuestDetails", "Quest", null);
@@ -190,6 +200,7 @@ public static class SceneMenu
 
 		DialogLevelUp levelUp = MakeDialog<DialogLevelUp>("DialogLevelUp", "Level up!", "ButtonLevelUpClose");
 		levelUp.text = B.Text("Text", levelUp.dialog.transform, "", 0, 0, -1);
+		levelUp.controller = controller;
 		controller.dialogLevelUp = levelUp;
 
 		// Collections: a second grid whose tiles open the bag, in front of the level grid
@@ -226,11 +237,7 @@ public static class SceneMenu
 		experience.textLevel = B.Text("Level", experience.transform, "", -120, 0, -1);
 		experience.progressor = B.Sprite<tk2dClippedSprite>("Progress", experience.transform, "xp_bar");
 		experience.levelUpDialog = levelUp;
-		PanelMoney money = B.Add<PanelMoney>("PanelMoney", null, 720, 570, -20);
-		money.text = B.Text("Text", money.transform, "", 0, 0, -1);
-		GameObject moneyAnime = Host.Prefab("MoneyAnime");
-		B.Sprite<tk2dSprite>("Coins", moneyAnime.transform, "coins");
-		money.animePrefab = moneyAnime;
+		B.Money(720, 570);
 		PanelMoneyShow moneyShow = B.Add<PanelMoneyShow>("PanelMoneyShow", null, 860, 570, -20);
 		moneyShow.text = B.Text("Text", moneyShow.transform, "", 0, 0, -1);
 		PanelEnergyShow energy = B.Add<PanelEnergyShow>("PanelEnergyShow", null, 560, 570, -20);

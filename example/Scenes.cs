@@ -57,7 +57,10 @@ public static class Scenes
 		}
 
 		Build.Add<Crashes>("Crashes");
-		Build.Add<TextureLoader>("TextureLoader").data = tk2dSpriteCollectionData.Create("wonderland_1");
-		Build.Sprite<tk2dSprite>("TextureLoaderSprite", null, "wonderland_1").gameObject.AddComponent<TextureLoaderSprite>();
+		tk2dSpriteCollectionData wonderland = tk2dSpriteCollectionData.Create("wonderland_1");
+		Build.Add<TextureLoader>("TextureLoader").data = wonderland;
+		tk2dSprite sprite = Build.Add<tk2dSprite>("TextureLoaderSprite");
+		sprite.SetSprite(wonderland, "wonderland_1");
+		sprite.gameObject.AddComponent<TextureLoaderSprite>();
 	}
 }

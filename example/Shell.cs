@@ -192,6 +192,16 @@ public static class Shell
 			{
 				s += " alpha " + c.a.ToString("0.00", CultureInfo.InvariantCulture);
 			}
+			Material material = sprite != null && sprite.Collection != null ? sprite.Collection.materials[0] : null;
+			if (material != null && material.mainTexture != null)
+			{
+				s += " texture " + material.mainTexture.width + "x" + material.mainTexture.height;
+			}
+			Vector3 r = go.transform.eulerAngles;
+			if (r != Vector3.zero)
+			{
+				s += " rotation (" + (int)Math.Round(r.x) + ", " + (int)Math.Round(r.y) + ", " + (int)Math.Round(r.z) + ")";
+			}
 			if (dialog != null)
 			{
 				s += dialog.isVisible ? " open" : " closed";

@@ -34,9 +34,7 @@ public class ButtonMusic : MonoBehaviour
 	
 	private void Refresh()
 	{
-		// The disabled icon is shown while music is enabled, the reverse of what its name
-		// suggests.
-		disabledIcon.SetActive(MusicManager.musicEnabled);
+		disabledIcon.SetActive(!MusicManager.musicEnabled);
 		icon.color = (MusicManager.musicEnabled) ? colorOn : colorOff;
 	}
 }

@@ -13,19 +13,16 @@ public class ButtonSound : MonoBehaviour
 		Refresh();
 	}
 	
-	/// <summary>
-	/// The toggle is not written to PlayerPrefs here.
-	/// </summary>
 	public void OnCheckSound()
 	{
 		SoundManager.soundEnabled = !SoundManager.soundEnabled;
+		PlayerPrefs.SetInt("pref_sound", (SoundManager.soundEnabled) ? 1 : 0);
 		Refresh();
 	}
 	
 	private void Refresh()
 	{
-		// Same inverted meaning as in ButtonMusic: active while sound is on.
-		disabledIcon.SetActive(SoundManager.soundEnabled);
+		disabledIcon.SetActive(!SoundManager.soundEnabled);
 		icon.color = (SoundManager.soundEnabled) ? colorOn : colorOff;
 	}
 }

@@ -1,16 +1,23 @@
 using UnityEngine;
 
 /// <summary>
-/// Shows a level's name, how many of its nine items were found and its current mode.
+/// Shows a level's name, how many of its nine items were found and its current mode; its Play
+/// button, shown while the tile holds a quest, plays that quest.
 /// </summary>
 public class DialogLevelDetails : Dialog
 {
 	public tk2dTextMesh textName;
 	public tk2dTextMesh textFound;
 	public tk2dTextMesh textMode;
+	public GameObject buttonPlay;
+
+	GameController controller;
+	LevelSprite level;
 
 	public void Prepare(GameController controller, LevelSprite level)
 	{
+		this.controller = controller;
+		this.level = level;
 		int found = 0;
 		foreach (bool f in Game.current.GetFinded(level.levelNo))
 		{
@@ -25,5 +32,11 @@ public class DialogLevelDetails : Dialog
 		textFound.Commit();
 		textMode.text = Texts.Get(Texts.MODE + level.mode);
 		textMode.Commit();
+		buttonPlay.SetActive(level.quest != null);
+	}
+
+	public void OnClickPlay()
+	{
+		controller.PlayQuest(level.quest);
 	}
 }

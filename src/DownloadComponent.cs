@@ -78,7 +78,7 @@ public class DownloadComponent : MonoBehaviour {
 		try
 		{
 			f = new FileStream(local_path, 
-			                   FileMode.OpenOrCreate, 
+			                   FileMode.Create, 
 			                   FileAccess.Write);
 			f.Write(bytes, 0, bytes.Length);
 			f.Close();

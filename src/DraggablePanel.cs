@@ -185,6 +185,12 @@ public class DraggablePanel : MonoBehaviour
 			}
 		}
 
+		// While a zoom button is held the scale steps by one per second within the zoom range.
+		if (zoomDir != 0)
+		{
+			move(getX(), getY(), Mathf.Min(Mathf.Max(currentScale.x + zoomDir * Time.deltaTime, zoom_min), zoom_max));
+		}
+
 		// Input only sets the targets; the transform eases toward them every frame.
 		transform.localPosition = Vector3.Lerp(transform.localPosition, currentPosition, Time.deltaTime * 40f);
 		transform.localScale = Vector3.Lerp(transform.localScale, currentScale, Time.deltaTime * 20f);
@@ -486,7 +492,6 @@ public class DraggablePanel : MonoBehaviour
 
 	public void ZoomInStart()
 	{
-		// zoomDir is only stored; Update never reads it.
 		zoomDir = 1;
 	}
 
@@ -502,6 +507,6 @@ public class DraggablePanel : MonoBehaviour
 	
 	public void ZoomOut()
 	{
-		setScale(zoom_min);
+		move(getX(), getY(), zoom_min);
 	}
 }

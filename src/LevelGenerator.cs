@@ -13,7 +13,7 @@ public class LevelGenerator : MonoBehaviour
 		for(int i = 1; i <= 30; i ++)
 		{	
 			FileInfo file = new FileInfo(path + "/levels/SecretPlaceLevel" + i + ".cs");
-			StreamWriter sw = new StreamWriter(file.OpenWrite());
+			StreamWriter sw = new StreamWriter(file.Create());
 			
 			sw.WriteLine("using UnityEngine;");
 			sw.WriteLine("using System.Collections;");

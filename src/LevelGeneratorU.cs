@@ -10,9 +10,8 @@ public class LevelGeneratorU : MonoBehaviour
 	{
 		
 		// Rewrites each line of levels.txt as a quoted, comma-terminated string in levels_out.txt.
-		// OpenWrite does not truncate, so a longer old file keeps its tail.
 		FileInfo theSourceFile = new FileInfo (path + "/levels_out.txt");
-		StreamWriter writer = new StreamWriter (theSourceFile.OpenWrite ());
+		StreamWriter writer = new StreamWriter (theSourceFile.Create ());
 		
 		FileInfo source1 = new FileInfo (path + "/levels.txt");
 		StreamReader reader = source1.OpenText ();

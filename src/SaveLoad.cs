@@ -1,9 +1,10 @@
 using System.IO;
-using System.Xml.Serialization;
+using System.Runtime.Serialization;
 using UnityEngine;
 
 /// <summary>
-/// Keeps Game.current in an XML file in the persistent data folder.
+/// Keeps Game.current, every field of its [Serializable] classes, in an XML file in the persistent
+/// data folder.
 /// </summary>
 public class SaveLoad
 {
@@ -18,7 +19,7 @@ public class SaveLoad
 		{
 			using (FileStream stream = File.OpenRead(FilePath))
 			{
-				Game.current = (Game)new XmlSerializer(typeof(Game)).Deserialize(stream);
+				Game.current = (Game)new DataContractSerializer(typeof(Game)).ReadObject(stream);
 			}
 		}
 		else
@@ -36,7 +37,7 @@ public class SaveLoad
 		Directory.CreateDirectory(Application.persistentDataPath);
 		using (FileStream stream = File.Create(FilePath))
 		{
-			new XmlSerializer(typeof(Game)).Serialize(stream, Game.current);
+			new DataContractSerializer(typeof(Game)).WriteObject(stream, Game.current);
 		}
 	}
 

@@ -5,7 +5,7 @@ using UnityEngine;
 /// </summary>
 public class SoundManager
 {
-	public static bool soundEnabled = true;
+	public static bool soundEnabled = PlayerPrefs.GetInt("pref_sound", 1) == 1;
 
 	static AudioSource source;
 

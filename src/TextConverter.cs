@@ -26,7 +26,7 @@ public class TextConverter : MonoBehaviour {
         // move.
         for (int l = 1; l <= 25; l++) {
             FileInfo fileInfo2 = new FileInfo(path_ru + "/" + l + "_tmp.txt");
-            StreamWriter sw = new StreamWriter(fileInfo2.OpenWrite());
+            StreamWriter sw = new StreamWriter(fileInfo2.Create());
 
             FileInfo fileInfo1 = new FileInfo(path_ru + "/" + l + ".txt");
             StreamReader sr1 = fileInfo1.OpenText();
@@ -109,7 +109,7 @@ public class TextConverter : MonoBehaviour {
     {
         for (int l = 1; l <= 25; l++) {
             FileInfo fileInfo = new FileInfo(path + "/" + l + ".txt");
-            StreamWriter sw = new StreamWriter(fileInfo.OpenWrite());
+            StreamWriter sw = new StreamWriter(fileInfo.Create());
 
             FileInfo fileInfo1 = new FileInfo(path_ru + "/" + l + ".txt");
             StreamReader sr1 = fileInfo1.OpenText();

@@ -96,6 +96,19 @@ public class GameSceneTests : GameTest
 		Run("wait 1.6");
 		Assert.Null(Ho(7));
 		Assert.Equal(7, All<HiddenObject>().Count);
+
+		// Zoom-out also brings the pan back, so objects are where they were.
+		Run("click ButtonZoomOut", "wait 1.5");
+		Assert.Equal(0, One<DraggablePanel>().transform.localPosition.x, 0);
+		Tap(Ho(5));
+		Run("wait 1.6");
+		Assert.Null(Ho(5));
+
+		// The zoom buttons zoom while held, one a second within the zoom range.
+		Run("click ButtonZoomInStart", "wait 0.5", "click ButtonZoomFinish", "wait 1");
+		Assert.Equal(1.5, One<DraggablePanel>().transform.localScale.x, 1);
+		Run("click ButtonZoomOutStart", "wait 1", "click ButtonZoomFinish", "wait 1");
+		Assert.Equal(1, One<DraggablePanel>().transform.localScale.x, 2);
 	}
 
 	[Fact]
@@ -116,6 +129,20 @@ public class GameSceneTests : GameTest
 		Assert.Equal(50, Game.current.player_xp);
 		Assert.Equal(100 + quest.bonus, PlayerPrefs.GetInt("current_money", 0));
 		Assert.Contains("<player_xp>50</player_xp>", File.ReadAllText(Path.Combine(Application.persistentDataPath, "game.xml")));
+
+		// The reward counts up on the scene's money panel before it leaves.
+		tk2dTextMesh money = One<PanelMoney>().text;
+		var shown = new System.Collections.Generic.List<string> { money.text };
+		for (int i = 0; i < 75; i++)
+		{
+			Host.Frame();
+			if (shown.Last() != money.text)
+			{
+				shown.Add(money.text);
+			}
+		}
+		Assert.Equal(new[] { "100", "200", "210" }, shown.Take(3));
+		Assert.Equal("" + (100 + quest.bonus), shown.Last());
 
 		// Hints do nothing once the round is complete.
 		Run("click ButtonHintLights", "click ButtonHintDinamit");

@@ -148,6 +148,15 @@ public class LobbyTests : GameTest
 		Assert.True(details.isVisible);
 		Assert.False(controller.dialogLevelError.isVisible);
 		Assert.Equal(new[] { "Base Camp", "Found: 2/9", "Classic" }, new[] { details.textName.text, details.textFound.text, details.textMode.text });
+		Assert.False(details.buttonPlay.activeSelf);
+
+		// Once the tile holds a quest, the details play it.
+		Run("click ButtonDetailsClose", "wait 1.1", "tap 512 255");
+		Quest quest = Game.current.quests.Single();
+		Assert.Same(quest, first.quest);
+		Run("click ButtonDetailsPlay");
+		Assert.Same(quest, ExchangeData.quest);
+		Assert.Equal("SceneMain", Loader.SCENE);
 	}
 
 	[Fact]
@@ -206,6 +215,12 @@ public class LobbyTests : GameTest
 		Quest quest = Game.current.quests.Single();
 		Game.current.player_xp = 120;
 		Game.current.Find(1, 3);
+		Level five = Game.current.levels[5];
+		while (five.mode == 1)
+		{
+			_ = five.currentMode;
+		}
+		int mode = five.mode;
 
 		Host.Reset();
 		Game.current = null;
@@ -217,6 +232,7 @@ public class LobbyTests : GameTest
 		Assert.Same(restored, One<QuestSprite>().quest);
 		Assert.Equal(120, Game.current.player_xp);
 		Assert.True(Game.current.Finded(1, 3));
+		Assert.Equal(mode, Game.current.GetMode(5));
 
 		Run("click ButtonOptions", "click ButtonReset");
 		Assert.True(c.dialogConform2.isVisible);
@@ -275,6 +291,13 @@ public class LobbyTests : GameTest
 		Assert.True(panel.levelUpDialog.isVisible);
 		Assert.Equal("You have reached level 2!", panel.levelUpDialog.text.text);
 		Assert.Equal("2", panel.textLevel.text);
+		Assert.Equal(Color.white, One<GameController>().GetLevelByNo(2).background.color);
+
+		// Past the last tile there is nothing to open.
+		Game.current = new Game { player_level = 25, player_xp = 10000 };
+		Load("SceneMenu");
+		Run("wait 0.12");
+		Assert.True(One<PanelExperience>().levelUpDialog.isVisible);
 	}
 
 	[Fact]
@@ -282,8 +305,10 @@ public class LobbyTests : GameTest
 	{
 		Lobby();
 		Assert.Contains("loop lobby", Output);
+		Assert.False(One<ButtonMusic>().disabledIcon.activeSelf);
 		Run("click ButtonMusic");
 		Assert.Equal(0, PlayerPrefs.GetInt("pref_music", 1));
+		Assert.True(One<ButtonMusic>().disabledIcon.activeSelf);
 		Assert.Contains("stop lobby", Output);
 		Output.Clear();
 		Load("SceneMenu");
@@ -293,11 +318,32 @@ public class LobbyTests : GameTest
 		Assert.Contains("loop lobby", Output);
 
 		Run("click ButtonSound");
+		Assert.Equal(0, PlayerPrefs.GetInt("pref_sound", 1));
+		Assert.True(One<ButtonSound>().disabledIcon.activeSelf);
 		Output.Clear();
 		Run("click ButtonOptions", "click ButtonOptionsClose");
 		Assert.DoesNotContain(Output, line => line.StartsWith("play "));
 		Run("click ButtonSound", "click ButtonOptions");
 		Assert.Contains("play open_dialog", Output);
+	}
+
+	[Fact]
+	public void CheckboxesSwitchTheSunAndTheButterflyAndTheDragAreaMovesTheView()
+	{
+		Lobby();
+		Run("wait 3.1");
+		InfiniteRotation sun = One<InfiniteRotation>();
+		Run("click SunSwitch", "click ButterflySwitch");
+		Assert.False(sun.enabled);
+		Assert.Null(Named("Butterfly"));
+		Run("click SunSwitch", "click ButterflySwitch");
+		Assert.True(sun.enabled);
+		Assert.NotNull(Named("Butterfly"));
+
+		Run("drag 512 300 412 240");
+		Assert.Equal(new Vector3(512, 300, -500), Camera.main.transform.position);
+		Run("drag 500 560 400 500");
+		Assert.Equal(new Vector3(612, 360, -500), Camera.main.transform.position);
 	}
 
 	[Fact]

@@ -52,6 +52,7 @@ public class OtherScenesTests : GameTest
 		string a = DataFile("a.src"), b = DataFile("b.src");
 		File.WriteAllText(a, "icon a");
 		File.WriteAllText(b, "icon b");
+		File.WriteAllText(DataFile("a.png"), "an older, longer icon");
 		HiddenObjectGame.Add(new HiddenObjectGame("a.png", "file://" + a, "pkg.a", "", "", true, false));
 		DownloadComponent.StartDownloadInBackground();
 		// A start while one runs does nothing: b, added now, waits for the next start.
@@ -165,9 +166,8 @@ public class OtherScenesTests : GameTest
 		Host.Load("SceneTest");
 		TextureLoader loader = One<TextureLoader>();
 		loader.url = png;
-		loader.data.materials = new[] { new Material() };
 		Run("wait 0.1");
-		Assert.Equal(64, loader.data.materials[0].mainTexture.width);
-		Assert.Equal(32, loader.data.materials[0].mainTexture.height);
+		Texture texture = One<TextureLoaderSprite>().GetComponent<tk2dSprite>().Collection.materials[0].mainTexture;
+		Assert.Equal(new[] { 64, 32 }, new[] { texture.width, texture.height });
 	}
 }

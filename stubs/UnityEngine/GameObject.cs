@@ -6,6 +6,11 @@ using System.Reflection;
 
 namespace UnityEngine
 {
+	public enum SendMessageOptions
+	{
+		RequireReceiver, DontRequireReceiver
+	}
+
 	public class GameObject : Object
 	{
 		internal List<Component> components = new List<Component>();
@@ -67,7 +72,7 @@ namespace UnityEngine
 		public Collider collider => GetComponent<Collider>();
 		public Renderer renderer => GetComponent<Renderer>();
 
-		public void SendMessage(string methodName, object value = null)
+		public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
 		{
 			bool received = false;
 			foreach (Component c in components.ToArray())
@@ -79,7 +84,7 @@ namespace UnityEngine
 					Host.Call(c, m, m.GetParameters().Length == 1 ? new[] { value } : null);
 				}
 			}
-			if (!received)
+			if (!received && options == SendMessageOptions.RequireReceiver)
 			{
 				Debug.LogError("SendMessage " + methodName + " has no receiver!");
 			}

@@ -107,6 +107,20 @@ namespace UnityEngine
 
 	public static class Physics
 	{
+		// The nearest collider along the ray.
+		public static bool Raycast(Ray ray, out RaycastHit hit, float maxDistance = Mathf.Infinity)
+		{
+			hit = default;
+			foreach (Component c in Host.comps.ToArray())
+			{
+				if (c is Collider col && col.enabled && !col.destroyed && col.gameObject.IsLive && col.gameObject.activeInHierarchy && col.Raycast(ray, out RaycastHit h, maxDistance) && (hit.collider == null || h.distance < hit.distance))
+				{
+					hit = h;
+				}
+			}
+			return hit.collider != null;
+		}
+
 		public static bool Raycast(Ray ray, float maxDistance = Mathf.Infinity)
 		{
 			foreach (Component c in Host.comps.ToArray())

@@ -11,7 +11,8 @@ public class tk2dSpriteDefinition
 public class tk2dSpriteCollectionData
 {
 	public tk2dSpriteDefinition[] spriteDefinitions = new tk2dSpriteDefinition[0];
-	public Material[] materials = new Material[0];
+	// One atlas material, as a collection built in the editor has.
+	public Material[] materials = { new Material() };
 
 	public int GetSpriteIdByName(string name, int fallback)
 	{
