@@ -131,16 +131,7 @@ public class GameSceneTests : GameTest
 		Assert.Contains("<player_xp>50</player_xp>", File.ReadAllText(Path.Combine(Application.persistentDataPath, "game.xml")));
 
 		// The reward counts up on the scene's money panel before it leaves.
-		tk2dTextMesh money = One<PanelMoney>().text;
-		var shown = new System.Collections.Generic.List<string> { money.text };
-		for (int i = 0; i < 75; i++)
-		{
-			Host.Frame();
-			if (shown.Last() != money.text)
-			{
-				shown.Add(money.text);
-			}
-		}
+		var shown = Shown(One<PanelMoney>().text, 1.5f);
 		Assert.Equal(new[] { "100", "200", "210" }, shown.Take(3));
 		Assert.Equal("" + (100 + quest.bonus), shown.Last());
 

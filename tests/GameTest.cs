@@ -94,6 +94,23 @@ public abstract class GameTest : IDisposable
 		return Host.Objects.Where(go => go.name == name && go.activeInHierarchy).Skip(n - 1).FirstOrDefault();
 	}
 
+	/// <summary>
+	/// The texts the mesh shows over that many seconds of frames, each change once.
+	/// </summary>
+	protected static List<string> Shown(tk2dTextMesh mesh, float seconds)
+	{
+		List<string> shown = new List<string> { mesh.text };
+		for (float end = Time.time + seconds; Time.time < end;)
+		{
+			Host.Frame();
+			if (shown[shown.Count - 1] != mesh.text)
+			{
+				shown.Add(mesh.text);
+			}
+		}
+		return shown;
+	}
+
 	protected static string TextOf(string name)
 	{
 		return Named(name).GetComponent<tk2dTextMesh>().text;

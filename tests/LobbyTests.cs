@@ -249,30 +249,16 @@ public class LobbyTests : GameTest
 	{
 		Lobby();
 		PanelMoney panel = One<PanelMoney>();
-		List<string> shown = new List<string>();
-		void Watch(float seconds)
-		{
-			shown.Clear();
-			for (float end = Time.time + seconds; Time.time < end;)
-			{
-				if (shown.Count == 0 || shown[shown.Count - 1] != panel.text.text)
-				{
-					shown.Add(panel.text.text);
-				}
-				Host.Frame();
-			}
-		}
-
 		PanelMoney.ChangeAnimated(1500);
 		Assert.Equal(1600, PlayerPrefs.GetInt("current_money"));
-		Watch(3);
+		List<string> shown = Shown(panel.text, 3);
 		IEnumerable<int> steps = new[] { 100 }.Concat(Enumerable.Range(1, 5).Select(i => 1000 + 100 * i))
 			.Concat(Enumerable.Range(1, 9).Select(i => 1500 + 10 * i)).Concat(Enumerable.Range(1, 10).Select(i => 1590 + i));
 		Assert.Equal(steps.Select(PanelMoney.Format), shown);
 
 		PanelMoney.ChangeAnimated(-12);
 		Assert.Equal(1588, PlayerPrefs.GetInt("current_money"));
-		Watch(1);
+		shown = Shown(panel.text, 1);
 		Assert.Equal(new[] { "1,600", "1,590", "1,589", "1,588" }, shown);
 		Assert.Equal("1,588", One<PanelMoneyShow>().text.text);
 	}

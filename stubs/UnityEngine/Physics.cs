@@ -123,14 +123,7 @@ namespace UnityEngine
 
 		public static bool Raycast(Ray ray, float maxDistance = Mathf.Infinity)
 		{
-			foreach (Component c in Host.comps.ToArray())
-			{
-				if (c is Collider col && col.enabled && !col.destroyed && col.gameObject.IsLive && col.gameObject.activeInHierarchy && col.Raycast(ray, out _, maxDistance))
-				{
-					return true;
-				}
-			}
-			return false;
+			return Raycast(ray, out _, maxDistance);
 		}
 	}
 }
