@@ -28,6 +28,8 @@ public class DestroyWithAlpha : MonoBehaviour
     private void Enable(string scene)
     {
         this.SCENE = scene;
+        // The start's pending Disable would hide the fade-in.
+        this.CancelInvoke("Disable");
         this.gameObject.SetActive(true);
         TweenAlpha tweenAlpha = TweenAlpha.Create(this.gameObject);
         tweenAlpha.fromAlpha = 0.0f;

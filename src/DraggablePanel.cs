@@ -75,8 +75,8 @@ public class DraggablePanel : MonoBehaviour
 	{
 		// Converts from the touch frame, which has its origin offset by 512, 300, into the light's
 		// frame.
-		lightsPosition.x = pos.x - 1024f;
-		lightsPosition.y = pos.y + 600f;
+		lightsPosition.x = pos.x - 512f;
+		lightsPosition.y = pos.y - 300f;
 	}
     
 
@@ -95,9 +95,7 @@ public class DraggablePanel : MonoBehaviour
 			{
 				if (t.phase == TouchPhase.Began)
 				{
-					// The ray is built from the mouse position, not the touch; on touch devices
-					// Unity keeps the mouse position at the touch.
-					Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
+					Ray ray = Camera.main.ScreenPointToRay(t.position);
 					RaycastHit hit;
 					if (collider.Raycast( ray, out hit, 1000 ))
 					{
@@ -125,7 +123,7 @@ public class DraggablePanel : MonoBehaviour
 			{
 				if (t.phase == TouchPhase.Began)
 				{
-					Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
+					Ray ray = Camera.main.ScreenPointToRay(t.position);
 					RaycastHit hit;
 					if (collider.Raycast( ray, out hit, 1000 ))
 					{
@@ -337,7 +335,7 @@ public class DraggablePanel : MonoBehaviour
 
 		if (mode == MOVE)
 		{
-			move( getX() + (position.x - downPosition.x), getY() + (position.y - downPosition.y), getScaleX());
+			move( currentPosition.x + (position.x - downPosition.x), currentPosition.y + (position.y - downPosition.y), getScaleX());
 			
 			if (tracker != null)
 			{

@@ -21,7 +21,8 @@ public class GlassSprite : MonoBehaviour
 		anime.Play(true);
 		active = true;
 
-		// Calling Show again before hiding adds a second hide timer.
+		// Showing again restarts the five seconds.
+		CancelInvoke("Hide");
 		Invoke("Hide", 5f); 
 	}
 

@@ -78,11 +78,10 @@ public class HiddenObjectGame
     public static void Clear()
     {
         games.Clear();
-        // After Clear both lists are null, so Add, Size and Get throw until the lists are
-        // recreated.
-        games = null;
+        // Both lists start again empty, so games can be added after Clear.
+        games = new List<HiddenObjectGame>();
         newGames.Clear();
-        newGames = null;
+        newGames = new List<HiddenObjectGame>();
     }
 	
 	/// <summary>

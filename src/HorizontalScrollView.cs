@@ -92,7 +92,7 @@ public class HorizontalScrollView : MonoBehaviour {
 
     public void onTouchMove (Vector3 position) {
         if (mode == MOVE) {
-            move(getX() + (position.x - downPosition.x));
+            move(currentPosition.x + (position.x - downPosition.x));
             tracker.AddEventX((position.x - downPosition.x) / Time.deltaTime / 100);
         }    
 

@@ -20,6 +20,9 @@ public class LevelGenerator : MonoBehaviour
 			sw.WriteLine(string.Empty);
 			sw.WriteLine("public class SecretPlaceLevel" + i + " : Level");
 			sw.WriteLine("{");
+			// Level holds neither, so each script declares them.
+			sw.WriteLine("\tpublic int number;");
+			sw.WriteLine("\tpublic Item[] items = new Item[Item.COUNT];");
 			sw.WriteLine("\tvoid Awake ()");
 			sw.WriteLine("\t{");
 			sw.WriteLine("\t\tnumber = " + i + ";");
@@ -46,8 +49,8 @@ public class LevelGenerator : MonoBehaviour
 				l_t += c_t[c_t.Length - 1];
 				
 				// Map fields 1 to 4 are copied as code text, field 0 is skipped, and only the
-				// third field gets an f suffix.
-				string line = "\t\titems[" + j + "] = new Item (" + c_m[1] + ", " + c_m[2] + ", " + c_m[3] + "f, " + c_m[4] + ", \"" + l_t + "\");";
+				// third field gets an f suffix. The maps mark no item as foreground.
+				string line = "\t\titems[" + j + "] = new Item (" + c_m[1] + ", " + c_m[2] + ", " + c_m[3] + "f, " + c_m[4] + ", false, \"" + l_t + "\");";
 				
 				sw.WriteLine(line);
 			}

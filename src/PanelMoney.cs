@@ -11,12 +11,12 @@ public class PanelMoney : MonoBehaviour
     static PanelMoney instance = null;
 
     /// <summary>
-    /// Inserts a comma every three digits from the right, e.g. 1234567 becomes "1,234,567". A minus
-    /// sign is counted as a digit, so -123 becomes "-,123".
+    /// Inserts a comma every three digits from the right, e.g. 1234567 becomes "1,234,567", and -1234
+    /// becomes "-1,234".
     /// </summary>
     public static string Format(int value)
     {
-        string str = "" + value;
+        string str = "" + Mathf.Abs(value);
         string res = "";
         int counter = 0;
         for (int p = str.Length - 1; p >= 0; p--)
@@ -29,7 +29,7 @@ public class PanelMoney : MonoBehaviour
             res = str.Substring(p, 1) + res;
             counter++;
         }
-        return res;
+        return (value < 0 ? "-" : "") + res;
     }
 
     void Awake()
@@ -90,6 +90,7 @@ public class PanelMoney : MonoBehaviour
         money = PlayerPrefs.GetInt("current_money", 100);
 
         money += value;
+        moneyTo = money;
 
         PlayerPrefs.SetInt("current_money", money);
 

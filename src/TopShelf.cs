@@ -148,9 +148,8 @@ public class TopShelf : MonoBehaviour
         {
             if (IsOpened())
             {
-                // After a drag this compares the start touch point, in world space, with the local
-                // target position.
-                if (Vector3.Distance(startPosition, currentPosition) > 5)
+                // After a drag the shelf goes to the side its target is nearer to.
+                if (currentPosition.y > CENTER)
                 {
                     Close();
                 }
@@ -161,7 +160,7 @@ public class TopShelf : MonoBehaviour
             }
             else
             {
-                if (Vector3.Distance(startPosition, currentPosition) > 5)
+                if (currentPosition.y < CENTER)
                 {
                     Open();
                 }

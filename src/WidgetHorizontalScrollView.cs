@@ -86,8 +86,7 @@ public class WidgetHorizontalScrollView : MonoBehaviour
   }
 
   /// <summary>
-  /// Init sets only the clamp range. Reset jumps the content to x=0 immediately but leaves
-  /// currentPosition as it was.
+  /// Init sets only the clamp range. Reset jumps the content to x=0 immediately and keeps it there.
   /// </summary>
   public void Init(float min, float max)
   {
@@ -120,7 +119,7 @@ public class WidgetHorizontalScrollView : MonoBehaviour
         {
           if (touch.phase == TouchPhase.Began)
           {
-            Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
+            Ray ray = Camera.main.ScreenPointToRay(touch.position);
             RaycastHit hitInfo;
             // A press starts only when this collider is hit and nothing lies in front of it along
             // the ray. The 0.01 margin keeps this collider itself from counting as a blocker.
@@ -220,7 +219,7 @@ public class WidgetHorizontalScrollView : MonoBehaviour
   {
     if (!this.touched || this.mode != 1)
       return;
-    this.move(this.getX() + (position.x - this.downPosition.x));
+    this.move(this.currentPosition.x + (position.x - this.downPosition.x));
     // Records per-frame displacement per unit of time, scaled down by 100. getVelocityX()*100 on
     // release undoes that scaling for the fling distance.
     this.tracker.AddEventX((float) (((double) position.x - (double) this.downPosition.x) / ((double) Time.deltaTime * 100.0)));
@@ -254,5 +253,6 @@ public class WidgetHorizontalScrollView : MonoBehaviour
   {
     Vector3 localPosition = this.content.localPosition;
     this.content.localPosition = new Vector3(0.0f, 0.0f, localPosition.z);
+    this.currentPosition = this.content.localPosition;
   }
 }

@@ -88,7 +88,7 @@ public class WidgetHorizontalScrollViewBox : MonoBehaviour
         {
           if (touch.phase == TouchPhase.Began)
           {
-            Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
+            Ray ray = Camera.main.ScreenPointToRay(touch.position);
             RaycastHit hitInfo;
             // A press starts only when this collider is the first thing hit under the pointer.
             if (this.gameObject.collider.Raycast(ray, out hitInfo, 1000f) && !Physics.Raycast(ray, hitInfo.distance - 0.01f))
@@ -179,7 +179,7 @@ public class WidgetHorizontalScrollViewBox : MonoBehaviour
   {
     if (!this.touched || this.mode != 1)
       return;
-    this.move(this.getX() + (position.x - this.downPosition.x));
+    this.move(this.currentPosition.x + (position.x - this.downPosition.x));
     // Per-frame drag delta scaled by 1/100, multiplied back by 100 on release.
     this.tracker.AddEventX((float) (((double) position.x - (double) this.downPosition.x) / ((double) Time.deltaTime * 100.0)));
     this.downPosition = position;

@@ -71,7 +71,7 @@ public class WidgetVerticalScrollView : MonoBehaviour
         {
           if (touch.phase == TouchPhase.Began)
           {
-            Vector3 Posi = Camera.main.ScreenToWorldPoint(Input.mousePosition);
+            Vector3 Posi = Camera.main.ScreenToWorldPoint((Vector3) touch.position);
             // Presses above y=924 are ignored unless x is within 100..500, leaving the rest of
             // that strip to other controls.
             if(Posi.y > 924)
@@ -151,7 +151,7 @@ public class WidgetVerticalScrollView : MonoBehaviour
   {
     if (!this.touched || this.mode != 1)
       return;
-    this.move(this.getY() + (position.y - this.downPosition.y));
+    this.move(this.currentPosition.y + (position.y - this.downPosition.y));
     // The y velocity is scaled by 1/100 per sample and restored by the *100 on release.
     this.tracker.AddEventY((float) (((double) position.y - (double) this.downPosition.y) / ((double) Time.deltaTime * 100.0)));
     this.downPosition = position;
@@ -174,5 +174,6 @@ public class WidgetVerticalScrollView : MonoBehaviour
   {
     Vector3 localPosition = this.content.localPosition;
     this.content.localPosition = new Vector3(0.0f, 0.0f, localPosition.z);
+    this.currentPosition = this.content.localPosition;
   }
 }

@@ -76,6 +76,25 @@ public class GameSceneTests : GameTest
 	}
 
 	[Fact]
+	public void ShelfOpensOnATapAndADragTakesItToTheNearerSide()
+	{
+		Round(1, 1);
+		TopShelf shelf = One<TopShelf>();
+		Run("tap 512 580", "wait 2");
+		Assert.True(shelf.IsOpened());
+		Run("tap 512 500", "wait 2");
+		Assert.False(shelf.IsOpened());
+		// Pulled down 80 of its 168: back up. 100: open; and pulled on down, it stays open.
+		Run("drag 512 580 512 500", "wait 2");
+		Assert.False(shelf.IsOpened());
+		Run("drag 512 580 512 480", "wait 2");
+		Assert.True(shelf.IsOpened());
+		Run("drag 512 500 512 440", "wait 2");
+		Assert.True(shelf.IsOpened());
+		Assert.Equal(TopShelf.OPENED_Y, shelf.transform.localPosition.y, 0);
+	}
+
+	[Fact]
 	public void TapAfterPinchAndPanMapsThroughThePanel()
 	{
 		Round(1, 1);
@@ -88,6 +107,11 @@ public class GameSceneTests : GameTest
 		Run("wait 1.6");
 		Assert.Null(Ho(3));
 		Assert.NotNull(Ho(4));
+
+		// A held drag moves the field as far as the finger.
+		Hold(412, 300, 512, 300);
+		Assert.Equal(100, One<DraggablePanel>().transform.localPosition.x, 0);
+		Release(512, 300);
 
 		// A pan far right is clamped at x 512: field = (screen.x / 2, (screen.y + 300) / 2).
 		Run("drag 100 300 1000 300", "wait 1.5");

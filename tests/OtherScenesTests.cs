@@ -53,6 +53,8 @@ public class OtherScenesTests : GameTest
 		File.WriteAllText(a, "icon a");
 		File.WriteAllText(b, "icon b");
 		File.WriteAllText(DataFile("a.png"), "an older, longer icon");
+		// The list takes games again after a Clear.
+		HiddenObjectGame.Clear();
 		HiddenObjectGame.Add(new HiddenObjectGame("a.png", "file://" + a, "pkg.a", "", "", true, false));
 		DownloadComponent.StartDownloadInBackground();
 		// A start while one runs does nothing: b, added now, waits for the next start.

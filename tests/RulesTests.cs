@@ -89,6 +89,25 @@ public class RulesTests : GameTest
 	}
 
 	[Fact]
+	public void LevelGridFollowsAHeldDragAndInitPutsItBackForGood()
+	{
+		Lobby();
+		Transform grid = One<WidgetHorizontalScrollView>().transform;
+		Hold(512, 255, 700, 255);
+		Assert.Equal(188, grid.localPosition.x, 0);
+		Release(700, 255);
+		Run("wait 2");
+		Assert.Equal(0, grid.localPosition.x, 0);
+
+		One<WidgetHorizontalScrollView>().Init(-300, 300);
+		Run("drag 512 255 700 255", "wait 2");
+		Assert.True(grid.localPosition.x > 188);
+		One<WidgetHorizontalScrollView>().Init(-300, 300);
+		Run("wait 1");
+		Assert.Equal(0, grid.localPosition.x, 0);
+	}
+
+	[Fact]
 	public void LevelUpGivesOneLevelAStartAndDropsASurplusThatStillReachesIt()
 	{
 		Game.current = new Game { player_xp = 1300 };
@@ -106,9 +125,9 @@ public class RulesTests : GameTest
 	}
 
 	[Fact]
-	public void MoneyFormatGroupsThousandsAndCountsTheMinusAsADigit()
+	public void MoneyFormatGroupsThousandsAndKeepsTheMinusInFront()
 	{
-		Assert.Equal(new[] { "0", "999", "1,000", "1,234,567", "-,123", "-1,234" }, new[] { 0, 999, 1000, 1234567, -123, -1234 }.Select(PanelMoney.Format));
+		Assert.Equal(new[] { "0", "999", "1,000", "1,234,567", "-123", "-1,234" }, new[] { 0, 999, 1000, 1234567, -123, -1234 }.Select(PanelMoney.Format));
 	}
 
 	[Fact]
