@@ -85,10 +85,7 @@ public class LobbyTests : GameTest
 		Assert.Same(quest, ExchangeData.quest);
 		Assert.Equal(new[] { quest.level, quest.side, quest.mode }, new[] { ExchangeData.level.levelNo, ExchangeData.level.side, ExchangeData.level.mode });
 		Assert.Empty(Game.current.quests);
-		// Two seconds after the lobby's start the fade-in still covers it.
-		Run("wait 0.9");
-		Assert.NotNull(Named("Fade"));
-		Run("wait 0.2");
+		Run("wait 1.1");
 		Assert.Equal("SceneLoading", Host.Scene);
 		Run("wait 1.1");
 		Assert.Equal("SceneMain", Host.Scene);

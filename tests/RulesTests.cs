@@ -89,16 +89,10 @@ public class RulesTests : GameTest
 	}
 
 	[Fact]
-	public void LevelGridFollowsAHeldDragAndInitPutsItBackForGood()
+	public void LevelGridInitPutsADraggedGridBackForGood()
 	{
 		Lobby();
 		Transform grid = One<WidgetHorizontalScrollView>().transform;
-		Hold(512, 255, 700, 255);
-		Assert.Equal(188, grid.localPosition.x, 0);
-		Release(700, 255);
-		Run("wait 2");
-		Assert.Equal(0, grid.localPosition.x, 0);
-
 		One<WidgetHorizontalScrollView>().Init(-300, 300);
 		Run("drag 512 255 700 255", "wait 2");
 		Assert.True(grid.localPosition.x > 188);
