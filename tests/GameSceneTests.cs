@@ -32,6 +32,23 @@ public class GameSceneTests : GameTest
 		Tap(ho.data.rect.center.x, ho.data.rect.center.y);
 	}
 
+	/// <summary>
+	/// Presses at the first point and holds the press at the second for half a second.
+	/// </summary>
+	static void Hold(float x1, float y1, float x2, float y2)
+	{
+		Host.MouseDown(new Vector2(x1, y1));
+		Host.Frame();
+		Host.MouseMove(new Vector2(x2, y2));
+		Host.Wait(0.5f);
+	}
+
+	static void Release(float x, float y)
+	{
+		Host.MouseUp(new Vector2(x, y));
+		Host.Frame();
+	}
+
 	int Events(string name)
 	{
 		return Output.Count(l => l == "Flurry: event " + name);

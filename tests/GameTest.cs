@@ -70,23 +70,6 @@ public abstract class GameTest : IDisposable
 	}
 
 	/// <summary>
-	/// Presses at the first point and holds the press at the second for half a second.
-	/// </summary>
-	protected static void Hold(float x1, float y1, float x2, float y2)
-	{
-		Host.MouseDown(new Vector2(x1, y1));
-		Host.Frame();
-		Host.MouseMove(new Vector2(x2, y2));
-		Host.Wait(0.5f);
-	}
-
-	protected static void Release(float x, float y)
-	{
-		Host.MouseUp(new Vector2(x, y));
-		Host.Frame();
-	}
-
-	/// <summary>
 	/// The lobby with the welcome and help dialogs closed.
 	/// </summary>
 	protected GameController Lobby()

@@ -92,13 +92,13 @@ public class RulesTests : GameTest
 	public void LevelGridInitPutsADraggedGridBackForGood()
 	{
 		Lobby();
-		Transform grid = One<WidgetHorizontalScrollView>().transform;
-		One<WidgetHorizontalScrollView>().Init(-300, 300);
+		WidgetHorizontalScrollView grid = One<WidgetHorizontalScrollView>();
+		grid.Init(-300, 300);
 		Run("drag 512 255 700 255", "wait 2");
-		Assert.True(grid.localPosition.x > 188);
-		One<WidgetHorizontalScrollView>().Init(-300, 300);
+		Assert.True(grid.transform.localPosition.x > 188);
+		grid.Init(-300, 300);
 		Run("wait 1");
-		Assert.Equal(0, grid.localPosition.x, 0);
+		Assert.Equal(0, grid.transform.localPosition.x, 0);
 	}
 
 	[Fact]
