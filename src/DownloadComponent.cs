@@ -57,7 +57,7 @@ public class DownloadComponent : MonoBehaviour {
 	/// </summary>
 	private IEnumerator DownloadFile(string server_path, string local_path, string status)
     {
-		for(int i = 0; i < 5; i ++) 
+		for(int i = 0; i < COUNT; i ++) 
 		{
 			WWW www = new WWW(server_path);            
 	        yield return www;

@@ -100,8 +100,8 @@ public class HintSprite : MonoBehaviour {
         position.z = -10;
 
         for (int i = 0; i < COUNT; i++) {
-            position.x = cx + 600f * Mathf.Cos(Mathf.Deg2Rad * start);
-            position.y = cy + 600f * Mathf.Sin(Mathf.Deg2Rad * start);
+            position.x = cx + RADIUS_MAX * Mathf.Cos(Mathf.Deg2Rad * start);
+            position.y = cy + RADIUS_MAX * Mathf.Sin(Mathf.Deg2Rad * start);
           
             stars[i].localPosition = position;
             velocity[i] = (float)RND.Range(98, 102) / 100;
@@ -110,8 +110,8 @@ public class HintSprite : MonoBehaviour {
             // A random angle up to ten turns. Sine and cosine wrap it.
             float newStart = (float)RND.Range(0, 3600);
             
-            position.x = cx + 600f * Mathf.Cos(Mathf.Deg2Rad * newStart);
-            position.y = cy + 600f * Mathf.Sin(Mathf.Deg2Rad * newStart);
+            position.x = cx + RADIUS_MAX * Mathf.Cos(Mathf.Deg2Rad * newStart);
+            position.y = cy + RADIUS_MAX * Mathf.Sin(Mathf.Deg2Rad * newStart);
 
             starsSmall[i].localPosition = position;
             velocitySmall[i] = (float)RND.Range(70, 130) / 100;

@@ -9,7 +9,7 @@ public class SixternSprite : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
         // Waits a random 5 to 25 s before each quarter-turn.
-        Invoke("Rotate", RND.Range(5, TO));
+        Invoke("Rotate", RND.Range(FROM, TO));
 	}
 	
     public void Rotate()
@@ -31,6 +31,6 @@ public class SixternSprite : MonoBehaviour {
     public void OnRotateFinished()
     {
         Destroy(gameObject.GetComponent<TweenRotation>());
-        Invoke("Rotate", RND.Range(5, TO));
+        Invoke("Rotate", RND.Range(FROM, TO));
     }
 }

@@ -37,7 +37,7 @@ public class WidgetHorizontalScrollView : MonoBehaviour
     if (Game.current == null)
       SaveLoad.Load();
     this.content = this.transform;
-    this.mode = 0;
+    this.mode = NONE;
     this.tracker.Reset();
     this.currentPosition = this.content.localPosition;
     // Slot i holds level i+1, which UnlockLevel and GetLevelByNo rely on. Positions lie on a 150 x
@@ -132,7 +132,7 @@ public class WidgetHorizontalScrollView : MonoBehaviour
           {
             this.onTouchUp(Camera.main.ScreenToWorldPoint((Vector3) touch.position));
             this.finger_id = -1;
-            this.mode = 0;
+            this.mode = NONE;
           }
         }
       }
@@ -147,13 +147,13 @@ public class WidgetHorizontalScrollView : MonoBehaviour
     else if (Input.GetMouseButtonUp(0))
     {
       this.onTouchUp(Camera.main.ScreenToWorldPoint(Input.mousePosition));
-      this.mode = 0;
+      this.mode = NONE;
     }
     else if (this.touched)
       this.onTouchMove(Camera.main.ScreenToWorldPoint(Input.mousePosition));
     // While dragging, speed keeps its last value. Once released, content outside the range eases
     // back ten times faster than content inside it.
-    if (this.mode == 0)
+    if (this.mode == NONE)
     {
       if ((double) this.content.localPosition.x > (double) this.maxX || (double) this.content.localPosition.x < (double) this.minX)
         this.speed = this.VELOCITY;
@@ -162,7 +162,7 @@ public class WidgetHorizontalScrollView : MonoBehaviour
     }
     // Eases toward currentPosition each frame. A factor of deltaTime*50 tracks the finger closely;
     // at 60 fps that is about 0.83 of the gap per frame.
-    this.content.localPosition = Vector3.Lerp(this.content.localPosition, this.currentPosition, this.mode == 1 ? Time.deltaTime * 50f : Time.deltaTime * this.speed);
+    this.content.localPosition = Vector3.Lerp(this.content.localPosition, this.currentPosition, this.mode == MOVE ? Time.deltaTime * 50f : Time.deltaTime * this.speed);
   }
 
   private float getX()
@@ -179,7 +179,7 @@ public class WidgetHorizontalScrollView : MonoBehaviour
   {
     // Clamping is skipped during a drag, so the content can be pulled past the edges and springs
     // back after release.
-    if (this.mode != 1)
+    if (this.mode != MOVE)
       newX = Mathf.Min(Mathf.Max(newX, this.minX), this.maxX);
     this.setX(newX);
   }
@@ -187,10 +187,10 @@ public class WidgetHorizontalScrollView : MonoBehaviour
   private void onTouchDown(Vector3 position)
   {
     this.touchedLevel = null;
-    if (this.mode == 0)
+    if (this.mode == NONE)
     {
       this.touched = true;
-      this.mode = 1;
+      this.mode = MOVE;
       this.downPosition = position;
       this.currentPosition = this.content.localPosition;
       if (this.tracker != null)
@@ -217,7 +217,7 @@ public class WidgetHorizontalScrollView : MonoBehaviour
 
   private void onTouchMove(Vector3 position)
   {
-    if (!this.touched || this.mode != 1)
+    if (!this.touched || this.mode != MOVE)
       return;
     this.move(this.currentPosition.x + (position.x - this.downPosition.x));
     // Records per-frame displacement per unit of time, scaled down by 100. getVelocityX()*100 on
@@ -230,10 +230,10 @@ public class WidgetHorizontalScrollView : MonoBehaviour
   {
     if (!this.touched)
       return;
-    if (this.mode == 1)
+    if (this.mode == MOVE)
     {
       // mode is cleared before move, so the fling target gets clamped to the range.
-      this.mode = 0;
+      this.mode = NONE;
       this.move(this.getX() + this.tracker.getVelocityX() * 100f);
     }
     this.touched = false;

@@ -33,7 +33,7 @@ public class WidgetHorizontalScrollViewBox : MonoBehaviour
   private void Awake()
   {
     this.content = this.transform;
-    this.mode = 0;
+    this.mode = NONE;
     this.tracker.Reset();
     this.currentPosition = this.content.localPosition;
     // Slot i holds level i+1, on the same layout as the level grid.
@@ -100,7 +100,7 @@ public class WidgetHorizontalScrollViewBox : MonoBehaviour
           {
             this.onTouchUp(Camera.main.ScreenToWorldPoint((Vector3) touch.position));
             this.finger_id = -1;
-            this.mode = 0;
+            this.mode = NONE;
           }
         }
       }
@@ -115,19 +115,19 @@ public class WidgetHorizontalScrollViewBox : MonoBehaviour
     else if (Input.GetMouseButtonUp(0))
     {
       this.onTouchUp(Camera.main.ScreenToWorldPoint(Input.mousePosition));
-      this.mode = 0;
+      this.mode = NONE;
     }
     else if (this.touched)
       this.onTouchMove(Camera.main.ScreenToWorldPoint(Input.mousePosition));
     // The release spring-back speeds up only while content is outside [minX, maxX].
-    if (this.mode == 0)
+    if (this.mode == NONE)
     {
       if ((double) this.content.localPosition.x > (double) this.maxX || (double) this.content.localPosition.x < (double) this.minX)
         this.speed = this.VELOCITY;
       else
         this.speed = 1f;
     }
-    this.content.localPosition = Vector3.Lerp(this.content.localPosition, this.currentPosition, this.mode == 1 ? Time.deltaTime * 50f : Time.deltaTime * this.speed);
+    this.content.localPosition = Vector3.Lerp(this.content.localPosition, this.currentPosition, this.mode == MOVE ? Time.deltaTime * 50f : Time.deltaTime * this.speed);
   }
 
   private float getX()
@@ -142,7 +142,7 @@ public class WidgetHorizontalScrollViewBox : MonoBehaviour
 
   private void move(float newX)
   {
-    if (this.mode != 1)
+    if (this.mode != MOVE)
       newX = Mathf.Min(Mathf.Max(newX, this.minX), this.maxX);
     this.setX(newX);
   }
@@ -150,10 +150,10 @@ public class WidgetHorizontalScrollViewBox : MonoBehaviour
   private void onTouchDown(Vector3 position)
   {
     this.touchedLevel = null;
-    if (this.mode == 0)
+    if (this.mode == NONE)
     {
       this.touched = true;
-      this.mode = 1;
+      this.mode = MOVE;
       this.downPosition = position;
       this.currentPosition = this.content.localPosition;
       if (this.tracker != null)
@@ -177,7 +177,7 @@ public class WidgetHorizontalScrollViewBox : MonoBehaviour
 
   private void onTouchMove(Vector3 position)
   {
-    if (!this.touched || this.mode != 1)
+    if (!this.touched || this.mode != MOVE)
       return;
     this.move(this.currentPosition.x + (position.x - this.downPosition.x));
     // Per-frame drag delta scaled by 1/100, multiplied back by 100 on release.
@@ -189,9 +189,9 @@ public class WidgetHorizontalScrollViewBox : MonoBehaviour
   {
     if (!this.touched)
       return;
-    if (this.mode == 1)
+    if (this.mode == MOVE)
     {
-      this.mode = 0;
+      this.mode = NONE;
       this.move(this.getX() + this.tracker.getVelocityX() * 100f);
     }
     this.touched = false;

@@ -25,7 +25,7 @@ public class WidgetVerticalScrollView : MonoBehaviour
 
   private void Awake()
   {
-    this.mode = 0;
+    this.mode = NONE;
     this.tracker.Reset();
     // This seeds the target from this object's own transform, while Update moves content. They
     // should be the same object or start at the same position.
@@ -85,7 +85,7 @@ public class WidgetVerticalScrollView : MonoBehaviour
           {
             this.onTouchUp(Camera.main.ScreenToWorldPoint((Vector3) touch.position));
             this.finger_id = -1;
-            this.mode = 0;
+            this.mode = NONE;
           }
         }
       }
@@ -101,11 +101,11 @@ public class WidgetVerticalScrollView : MonoBehaviour
     else if (Input.GetMouseButtonUp(0))
     {
       this.onTouchUp(Camera.main.ScreenToWorldPoint(Input.mousePosition));
-      this.mode = 0;
+      this.mode = NONE;
     }
     else if (this.touched)
       this.onTouchMove(Camera.main.ScreenToWorldPoint(Input.mousePosition));
-    if (this.mode == 0)
+    if (this.mode == NONE)
     {
       if ((double) this.content.localPosition.y > (double) this.maxY || (double) this.content.localPosition.y < (double) this.minY)
         this.speed = 10f;
@@ -114,7 +114,7 @@ public class WidgetVerticalScrollView : MonoBehaviour
     }
     // Each frame eases content toward the target: quickly while dragging, at factor 10 or 1 after
     // release.
-    this.content.localPosition = Vector3.Lerp(this.content.localPosition, this.currentPosition, this.mode == 1 ? Time.deltaTime * 50f : Time.deltaTime * this.speed);
+    this.content.localPosition = Vector3.Lerp(this.content.localPosition, this.currentPosition, this.mode == MOVE ? Time.deltaTime * 50f : Time.deltaTime * this.speed);
   }
 
   private float getY()
@@ -130,17 +130,17 @@ public class WidgetVerticalScrollView : MonoBehaviour
   private void move(float newY)
   {
     // A drag may overscroll; only after release is the target clamped to [minY, maxY].
-    if (this.mode != 1)
+    if (this.mode != MOVE)
       newY = Mathf.Min(Mathf.Max(newY, this.minY), this.maxY);
     this.setY(newY);
   }
 
   private void onTouchDown(Vector3 position)
   {
-    if (this.mode != 0)
+    if (this.mode != NONE)
       return;
     this.touched = true;
-    this.mode = 1;
+    this.mode = MOVE;
     this.downPosition = position;
     this.currentPosition = this.content.localPosition;
     if (this.tracker != null)
@@ -149,7 +149,7 @@ public class WidgetVerticalScrollView : MonoBehaviour
 
   private void onTouchMove(Vector3 position)
   {
-    if (!this.touched || this.mode != 1)
+    if (!this.touched || this.mode != MOVE)
       return;
     this.move(this.currentPosition.y + (position.y - this.downPosition.y));
     // The y velocity is scaled by 1/100 per sample and restored by the *100 on release.
@@ -161,10 +161,10 @@ public class WidgetVerticalScrollView : MonoBehaviour
   {
     if (!this.touched)
       return;
-    if (this.mode == 1)
+    if (this.mode == MOVE)
     {
       // mode is cleared first so the fling target is clamped.
-      this.mode = 0;
+      this.mode = NONE;
       this.move(this.getY() + this.tracker.getVelocityY() * 100f);
     }
     this.touched = false;
