@@ -15,7 +15,7 @@ public class Activator : MonoBehaviour
   {
     for (int index = 0; index < this.toDo.Length; ++index)
     {
-      if ((Object) this.toDo[index] != (Object) null)
+      if (this.toDo[index] != null)
         this.toDo[index].SetActive(true);
     }
   }

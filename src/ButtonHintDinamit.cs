@@ -128,7 +128,7 @@ public class ButtonHintDinamit : MonoBehaviour {
 			
 			// Remaining seconds, at least 1 so the message never shows zero.
 			int seconds = (int)Mathf.Max((float)(Game.current.TIME_HINT3-System.DateTime.Now.Subtract(Game.current.timeHint3).TotalSeconds),1);
-			int minutes = (int)(seconds/60);
+			int minutes = seconds/60;
 			
 			// Reuses the visible message for 2 s; after that a new one is created even if the old
 			// object still exists.

@@ -52,13 +52,13 @@ public class DestroyWithAlpha : MonoBehaviour
 
     private void OnDestroy()
     {
-        DestroyWithAlpha.instance = (DestroyWithAlpha)null;
+        DestroyWithAlpha.instance = null;
     }
 
     public static void Activate(string scene)
     {
         // Without a live instance the call does nothing and no scene is loaded.
-        if (!((Object)DestroyWithAlpha.instance != (Object)null))
+        if (DestroyWithAlpha.instance == null)
             return;
         DestroyWithAlpha.instance.Enable(scene);
     }

@@ -166,14 +166,13 @@ public class DraggablePanel : MonoBehaviour
 		if (velocityX != 0f || velocityY != 0f)
 		{
 			float diff = Time.time - startAnimeTime;
-			float cc = diff;
 			
-			// The fling slows linearly to zero over one second; at cc = 0.5 it moves at half its
+			// The fling slows linearly to zero over one second; at diff = 0.5 it moves at half its
 			// starting speed each frame.
-			if (cc <= 1f)
+			if (diff <= 1f)
 			{
-				velocityX = startVelocityX - (startVelocityX*cc);
-				velocityY = startVelocityY - (startVelocityY*cc);
+				velocityX = startVelocityX - (startVelocityX*diff);
+				velocityY = startVelocityY - (startVelocityY*diff);
 				move( getX() + velocityX, getY() + velocityY, getScaleX());
 			}
 			else
@@ -300,14 +299,8 @@ public class DraggablePanel : MonoBehaviour
 				}
 			}
 
-			// p is computed but not used; only lightOn is set.
 			if (lights != null && mode != MAGNETO)
 			{
-				Vector3 p = Utils.Copy(lights.localPosition);
-				p.x += 512f;
-				p.y += 300f;
-				p.z = 0f;
-
 				lightOn = true;
 			}
 		}

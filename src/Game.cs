@@ -114,8 +114,7 @@ public class Game
 
     public bool Finded(int level, int item)
     {
-        bool[] finded = levels[level].finded;
-        return finded[item];
+        return levels[level].finded[item];
     }
 
     public void CheckQuest()

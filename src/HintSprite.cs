@@ -108,7 +108,7 @@ public class HintSprite : MonoBehaviour {
             
             start += 30f;
             // A random angle up to ten turns. Sine and cosine wrap it.
-            float newStart = (float)RND.Range(0, 3600);
+            float newStart = RND.Range(0, 3600);
             
             position.x = cx + RADIUS_MAX * Mathf.Cos(Mathf.Deg2Rad * newStart);
             position.y = cy + RADIUS_MAX * Mathf.Sin(Mathf.Deg2Rad * newStart);

@@ -37,7 +37,7 @@ public class LevelSprite : MonoBehaviour {
     public void Init (int no, GameController controller) {
         this.controller = controller;
         this.levelNo = no;
-        enabled = (Constants.DEBUG_SELECT || QA.UNLOCK_ALL || Game.current.player_level >= levelNo ? true : false);
+        enabled = (Constants.DEBUG_SELECT || QA.UNLOCK_ALL || Game.current.player_level >= levelNo);
         
         // The hit rect is 143 x 94, centred on the position at Init time. Moving the tile later
         // does not move the rect.
@@ -69,7 +69,7 @@ public class LevelSprite : MonoBehaviour {
 
     private void RNDSide () {
         // Range excludes 1000, so 499 of the 1000 values give LEFT.
-        side = (UnityEngine.Random.Range(0, 1000) > 500 ? (int)LEFT : (int)RIGHT);
+        side = (UnityEngine.Random.Range(0, 1000) > 500 ? LEFT : RIGHT);
         mode = Game.current.GetMode(levelNo);
     }
 
@@ -84,7 +84,7 @@ public class LevelSprite : MonoBehaviour {
         }
 
         if (enabled) {
-            if (side == (int)LEFT) {
+            if (side == LEFT) {
                 // Mode 5 has its own sprite when GL_VERSION is above 1.
                 if (mode == 5 && Constants.GL_VERSION > 1) {
                     modeLeftSprite.SetSprite("mode5_2");
@@ -96,7 +96,7 @@ public class LevelSprite : MonoBehaviour {
                 cornerLeft.SetActive(true);
                 cornerRight.SetActive(false);
             } else 
-            if (side == (int)RIGHT) {
+            if (side == RIGHT) {
                 if (mode == 5 && Constants.GL_VERSION > 1) {
                     modeRightSprite.SetSprite("mode5_2");
                 } else {

@@ -130,7 +130,6 @@ public class LightsSprite : MonoBehaviour {
         p3 = ho.transform.localPosition;
         p3.z = p0.z;
         
-        var mx = (p0.x + p3.x) / 2f;
         var my = (p0.y + p3.y) / 2f;
         
         

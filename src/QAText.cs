@@ -30,9 +30,9 @@ public class QAText : MonoBehaviour
         if (this.time)
             this.text.text = "Infinite Time " + (!QA.INFINITE_TIME ? string.Empty : "V");
         if (this.objects)
-            this.text.text = "Find " + (object)QA.COUNT + " objects";
+            this.text.text = "Find " + QA.COUNT + " objects";
         // The flag branches above already dereference text, so this check only guards Commit.
-        if (!((Object)this.text != (Object)null))
+        if (this.text == null)
             return;
         this.text.Commit();
     }

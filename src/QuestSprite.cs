@@ -124,11 +124,11 @@ public class QuestSprite : MonoBehaviour
             TweenAlpha t = null;
             if (quest.panel == 1)
             {
-                t = TweenAlpha.Create(arrowLeft.gameObject);
+                t = TweenAlpha.Create(arrowLeft);
             }
             else
             {
-                t = TweenAlpha.Create(arrowRight.gameObject);
+                t = TweenAlpha.Create(arrowRight);
             }
             t.fromAlpha = 1;
             t.toAlpha = 0;

@@ -15,13 +15,13 @@ public class TestCoroutine : MonoBehaviour
     // through 4.
     while (i < 100)
     {
-      Log.e("START " + (object) i);
-      yield return (object) new WaitForSeconds(0.1f);
+      Log.e("START " + i);
+      yield return new WaitForSeconds(0.1f);
       if (i >= 5)
         yield break;
       else
       {
-        Log.e("FINISH" + (object) i);
+        Log.e("FINISH" + i);
         ++i;
       }
     }

@@ -24,7 +24,7 @@ public class Utils {
         if (texture != null)
         {
 			// Pivot uses integer division, so an odd width of 101 anchors at 50, not 50.5.
-			tk2dSpriteCollectionData collection = tk2dRuntime.SpriteCollectionGenerator.CreateFromTexture(texture, SIZE, new Rect(0, 0, (float)texture.width, (float)texture.height), new Vector2(texture.width / 2, texture.height / 2));
+			tk2dSpriteCollectionData collection = tk2dRuntime.SpriteCollectionGenerator.CreateFromTexture(texture, SIZE, new Rect(0, 0, texture.width, texture.height), new Vector2(texture.width / 2, texture.height / 2));
 			// Wrap and filter are set on the shared texture, so every sprite using this path sees
 			// the change.
 			texture.wrapMode = TextureWrapMode.Clamp;
@@ -45,7 +45,7 @@ public class Utils {
 		Texture texture = TextureHolder.GetTexture(path);
         if (texture != null)
         {
-			tk2dSpriteCollectionData collection = tk2dRuntime.SpriteCollectionGenerator.CreateFromTexture(texture, SIZE, new Rect(0, 0, (float)texture.width, (float)texture.height), new Vector2(texture.width / 2, texture.height / 2));
+			tk2dSpriteCollectionData collection = tk2dRuntime.SpriteCollectionGenerator.CreateFromTexture(texture, SIZE, new Rect(0, 0, texture.width, texture.height), new Vector2(texture.width / 2, texture.height / 2));
 			tk2dSpriteDefinition def = collection.GetSpriteDefinition(0);
 			if(def!=null)
 			{

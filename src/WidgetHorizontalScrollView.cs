@@ -77,7 +77,7 @@ public class WidgetHorizontalScrollView : MonoBehaviour
   }
   public LevelSprite CreateLevel(int levelNo, Vector3 position)
   {
-    GameObject gameObject = (GameObject) UnityEngine.Object.Instantiate((UnityEngine.Object) this.levelSpritePrefab);
+    GameObject gameObject = (GameObject) UnityEngine.Object.Instantiate(this.levelSpritePrefab);
     gameObject.transform.parent = this.content;
     gameObject.transform.localPosition = position;
     LevelSprite component = gameObject.GetComponent<LevelSprite>();
@@ -124,13 +124,13 @@ public class WidgetHorizontalScrollView : MonoBehaviour
             // A press starts only when this collider is hit and nothing lies in front of it along
             // the ray. The 0.01 margin keeps this collider itself from counting as a blocker.
             if (this.gameObject.collider.Raycast(ray, out hitInfo, 1000f) && !Physics.Raycast(ray, hitInfo.distance - 0.01f))
-              this.onTouchDown(Camera.main.ScreenToWorldPoint((Vector3) touch.position));
+              this.onTouchDown(Camera.main.ScreenToWorldPoint(touch.position));
           }
           else if (touch.phase == TouchPhase.Moved)
-            this.onTouchMove(Camera.main.ScreenToWorldPoint((Vector3) touch.position));
+            this.onTouchMove(Camera.main.ScreenToWorldPoint(touch.position));
           else if (touch.phase == TouchPhase.Ended || touch.phase == TouchPhase.Canceled)
           {
-            this.onTouchUp(Camera.main.ScreenToWorldPoint((Vector3) touch.position));
+            this.onTouchUp(Camera.main.ScreenToWorldPoint(touch.position));
             this.finger_id = -1;
             this.mode = NONE;
           }
@@ -155,7 +155,7 @@ public class WidgetHorizontalScrollView : MonoBehaviour
     // back ten times faster than content inside it.
     if (this.mode == NONE)
     {
-      if ((double) this.content.localPosition.x > (double) this.maxX || (double) this.content.localPosition.x < (double) this.minX)
+      if (this.content.localPosition.x > this.maxX || this.content.localPosition.x < this.minX)
         this.speed = this.VELOCITY;
       else
         this.speed = 1f;
@@ -239,7 +239,7 @@ public class WidgetHorizontalScrollView : MonoBehaviour
     this.touched = false;
     touchPos.x = position.x-512;
     touchPos.y = position.y-300;
-    if (!((UnityEngine.Object) this.touchedLevel != (UnityEngine.Object) null))
+    if (this.touchedLevel == null)
       return;
     this.touchedLevel.OnTouchUp();
     // A click fires only if the release lands on the same tile that was pressed; dragging off it
@@ -251,8 +251,7 @@ public class WidgetHorizontalScrollView : MonoBehaviour
 
   public void Reset()
   {
-    Vector3 localPosition = this.content.localPosition;
-    this.content.localPosition = new Vector3(0.0f, 0.0f, localPosition.z);
+    this.content.localPosition = new Vector3(0.0f, 0.0f, this.content.localPosition.z);
     this.currentPosition = this.content.localPosition;
   }
 }

@@ -67,7 +67,7 @@ public class WidgetHorizontalScrollViewBox : MonoBehaviour
 
   public LevelSpriteBox CreateLevel(int levelNo, Vector3 position)
   {
-    GameObject gameObject = (GameObject) UnityEngine.Object.Instantiate((UnityEngine.Object) this.levelSpritePrefab);
+    GameObject gameObject = (GameObject) UnityEngine.Object.Instantiate(this.levelSpritePrefab);
     gameObject.transform.parent = this.content;
     gameObject.transform.localPosition = position;
     LevelSpriteBox component = gameObject.GetComponent<LevelSpriteBox>();
@@ -92,13 +92,13 @@ public class WidgetHorizontalScrollViewBox : MonoBehaviour
             RaycastHit hitInfo;
             // A press starts only when this collider is the first thing hit under the pointer.
             if (this.gameObject.collider.Raycast(ray, out hitInfo, 1000f) && !Physics.Raycast(ray, hitInfo.distance - 0.01f))
-              this.onTouchDown(Camera.main.ScreenToWorldPoint((Vector3) touch.position));
+              this.onTouchDown(Camera.main.ScreenToWorldPoint(touch.position));
           }
           else if (touch.phase == TouchPhase.Moved)
-            this.onTouchMove(Camera.main.ScreenToWorldPoint((Vector3) touch.position));
+            this.onTouchMove(Camera.main.ScreenToWorldPoint(touch.position));
           else if (touch.phase == TouchPhase.Ended || touch.phase == TouchPhase.Canceled)
           {
-            this.onTouchUp(Camera.main.ScreenToWorldPoint((Vector3) touch.position));
+            this.onTouchUp(Camera.main.ScreenToWorldPoint(touch.position));
             this.finger_id = -1;
             this.mode = NONE;
           }
@@ -122,7 +122,7 @@ public class WidgetHorizontalScrollViewBox : MonoBehaviour
     // The release spring-back speeds up only while content is outside [minX, maxX].
     if (this.mode == NONE)
     {
-      if ((double) this.content.localPosition.x > (double) this.maxX || (double) this.content.localPosition.x < (double) this.minX)
+      if (this.content.localPosition.x > this.maxX || this.content.localPosition.x < this.minX)
         this.speed = this.VELOCITY;
       else
         this.speed = 1f;
@@ -197,7 +197,7 @@ public class WidgetHorizontalScrollViewBox : MonoBehaviour
     this.touched = false;
     touchPos.x = position.x-512;
     touchPos.y = position.y-300;
-    if (!((UnityEngine.Object) this.touchedLevel != (UnityEngine.Object) null))
+    if (this.touchedLevel == null)
       return;
     this.touchedLevel.OnTouchUp();
     // A click needs press and release both on this tile.

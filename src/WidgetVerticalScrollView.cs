@@ -71,19 +71,19 @@ public class WidgetVerticalScrollView : MonoBehaviour
         {
           if (touch.phase == TouchPhase.Began)
           {
-            Vector3 Posi = Camera.main.ScreenToWorldPoint((Vector3) touch.position);
+            Vector3 Posi = Camera.main.ScreenToWorldPoint(touch.position);
             // Presses above y=924 are ignored unless x is within 100..500, leaving the rest of
             // that strip to other controls.
             if(Posi.y > 924)
               if(Posi.x <100 || Posi.x > 500)
                 return;
-            this.onTouchDown(Camera.main.ScreenToWorldPoint((Vector3) touch.position));
+            this.onTouchDown(Camera.main.ScreenToWorldPoint(touch.position));
           }
           else if (touch.phase == TouchPhase.Moved)
-            this.onTouchMove(Camera.main.ScreenToWorldPoint((Vector3) touch.position));
+            this.onTouchMove(Camera.main.ScreenToWorldPoint(touch.position));
           else if (touch.phase == TouchPhase.Ended || touch.phase == TouchPhase.Canceled)
           {
-            this.onTouchUp(Camera.main.ScreenToWorldPoint((Vector3) touch.position));
+            this.onTouchUp(Camera.main.ScreenToWorldPoint(touch.position));
             this.finger_id = -1;
             this.mode = NONE;
           }
@@ -107,7 +107,7 @@ public class WidgetVerticalScrollView : MonoBehaviour
       this.onTouchMove(Camera.main.ScreenToWorldPoint(Input.mousePosition));
     if (this.mode == NONE)
     {
-      if ((double) this.content.localPosition.y > (double) this.maxY || (double) this.content.localPosition.y < (double) this.minY)
+      if (this.content.localPosition.y > this.maxY || this.content.localPosition.y < this.minY)
         this.speed = 10f;
       else
         this.speed = 1f;
@@ -172,8 +172,7 @@ public class WidgetVerticalScrollView : MonoBehaviour
 
   public void Reset()
   {
-    Vector3 localPosition = this.content.localPosition;
-    this.content.localPosition = new Vector3(0.0f, 0.0f, localPosition.z);
+    this.content.localPosition = new Vector3(0.0f, 0.0f, this.content.localPosition.z);
     this.currentPosition = this.content.localPosition;
   }
 }
