@@ -5,7 +5,7 @@ using UnityEngine;
 /// </summary>
 public class Analitics : MonoBehaviour {
     private static Analitics _instance;
-    private static int instace_count = 0;
+    private static int instance_count = 0;
 
     //--- define events --------------------------------------
     public static string APP_INSTALLS  = "APP_INSTALLS" ;
@@ -15,7 +15,7 @@ public class Analitics : MonoBehaviour {
     {
         // The count rises before the duplicate check, and a destroyed duplicate still runs
         // OnDisable, so every increment has a matching decrement.
-        instace_count++;
+        instance_count++;
         if (_instance)
         {            
             Destroy(gameObject);            
@@ -38,9 +38,9 @@ public class Analitics : MonoBehaviour {
     //--- attach this script to game object only once! ---
     void OnDisable()
     {
-        instace_count--;
+        instance_count--;
         // The session ends only when the last counted instance is disabled.
-        if (instace_count == 0) {
+        if (instance_count == 0) {
             OnEndSession();
         }
     }

@@ -4,7 +4,7 @@ public class Antiscale : MonoBehaviour
 {
     public bool isTk2dSprite;
 
-    Vector3 multy;
+    Vector3 newScale;
 
     void Start()
     {
@@ -19,13 +19,13 @@ public class Antiscale : MonoBehaviour
 
             // Stretches only x, by the long-to-short screen ratio over 1024/600. For example,
             // 1280x720 gives 1280*600/(720*1024) ≈ 1.04.
-            multy = new Vector3(max * 600 / (min * 1024) * sprite.scale.x, sprite.scale.y, sprite.scale.z);
-            sprite.scale = multy;
+            newScale = new Vector3(max * 600 / (min * 1024) * sprite.scale.x, sprite.scale.y, sprite.scale.z);
+            sprite.scale = newScale;
         }
         else
         {
-            multy = new Vector3(max * 600 / (min * 1024) * scale.x, scale.y, scale.z);
-            transform.localScale = multy;
+            newScale = new Vector3(max * 600 / (min * 1024) * scale.x, scale.y, scale.z);
+            transform.localScale = newScale;
         }
     }
 }

@@ -25,7 +25,7 @@ public class HiddenObject : MonoBehaviour {
     private TweenPosition positionOut;
 
     private int step = 0;
-    private float speed = 0;
+    private float flightDuration = 0;
 
     public void ShowNumbers(string name) {
         if (number != null) {
@@ -265,31 +265,30 @@ public class HiddenObject : MonoBehaviour {
         var mx = (p0.x + p3.x) / 2f;
         var my = (p0.y + p3.y) / 2f;
 
-        float r = 0f; 
+        float offsetX = 0f; 
 
         if (p.x > 100 && p.x < 1948) {
-            // p1 sits 300 above the start, so the object rises before it falls. The r offset
+            // p1 sits 300 above the start, so the object rises before it falls. The offsetX
             // shifts p1 100 units in the direction of travel.
-            r = (p0.x < p3.x) ? 100 : -100;
+            offsetX = (p0.x < p3.x) ? 100 : -100;
         }
        
-        p1 = new Vector3(mx + r, p0.y + 300f, p0.z);
+        p1 = new Vector3(mx + offsetX, p0.y + 300f, p0.z);
         p2 = new Vector3(mx, my, p3.z);
 
-        speed = 1.25f;
+        flightDuration = 1.25f;
         step = 1;
 
         // The lifetime equals the flight duration, so the object is destroyed about when progress
         // reaches 1.
-        Destroy(gameObject, speed);
+        Destroy(gameObject, flightDuration);
     }
 
     void Update () 
     { 
         if (step == 1) {
             term += Time.deltaTime;
-            // speed holds the flight duration in seconds, not a rate.
-            float progress = term / speed;
+            float progress = term / flightDuration;
 
             if (progress > 1) {
                 step = 2;

@@ -24,11 +24,7 @@ public class LevelSprite : MonoBehaviour {
     Rect rect;
     Scaler scaler = new Scaler();
     
-    /// <summary>
-    /// This field hides the inherited Behaviour.enabled. Setting it only marks the tile locked and
-    /// leaves the component running.
-    /// </summary>
-    bool enabled;
+    bool unlocked;
     Color colorDisabled = new Color(0.5f, 0.5f, 0.5f, 1);
 
     GameController controller;
@@ -37,13 +33,13 @@ public class LevelSprite : MonoBehaviour {
     public void Init (int no, GameController controller) {
         this.controller = controller;
         this.levelNo = no;
-        enabled = (Constants.DEBUG_SELECT || QA.UNLOCK_ALL || Game.current.player_level >= levelNo);
+        unlocked = (Constants.DEBUG_SELECT || QA.UNLOCK_ALL || Game.current.player_level >= levelNo);
         
         // The hit rect is 143 x 94, centred on the position at Init time. Moving the tile later
         // does not move the rect.
         this.rect = new Rect(transform.localPosition.x - 71, transform.localPosition.y - 47, 143, 94);
 
-        // Must come after enabled is set, because SetQuest reads it.
+        // Must come after unlocked is set, because SetQuest reads it.
         SetQuest(null);
 
         this.levelNameTextSprite.text = Texts.Get(Texts.LevelName[levelNo]);
@@ -83,7 +79,7 @@ public class LevelSprite : MonoBehaviour {
             RNDSide();
         }
 
-        if (enabled) {
+        if (unlocked) {
             if (side == LEFT) {
                 // Mode 5 has its own sprite when GL_VERSION is above 1.
                 if (mode == 5 && Constants.GL_VERSION > 1) {
@@ -141,7 +137,7 @@ public class LevelSprite : MonoBehaviour {
             return;
         }
 
-        if (enabled) {
+        if (unlocked) {
             controller.OnLevelClick(this);
         } else {
             controller.OnLockedLevelClick(this);

@@ -28,8 +28,8 @@ public class MagnetoSprite : MonoBehaviour {
         instance = this;
     }
 
-    public static void Reset(Transform go) {
-        if (instance != null && instance.target == go) {
+    public static void Reset(Transform target) {
+        if (instance != null && instance.target == target) {
             instance.target = null;
         }
     }

@@ -6,7 +6,7 @@ public class Progressor : MonoBehaviour
     public tk2dSlicedSprite progressor2;
     public int Max;
     Vector2 dimens;
-    float x;
+    float targetWidth;
     float new_x;
     public bool delayMode = true;
 
@@ -24,9 +24,9 @@ public class Progressor : MonoBehaviour
         {
             // Eases toward the target width each frame and stops once within one unit, so the bar
             // settles instead of creeping forever.
-            if (Mathf.Abs(dimens.x - x) > 1)
+            if (Mathf.Abs(dimens.x - targetWidth) > 1)
             {
-                dimens.x = Mathf.Lerp(dimens.x, x, Time.deltaTime * 2);
+                dimens.x = Mathf.Lerp(dimens.x, targetWidth, Time.deltaTime * 2);
                 if (progressor != null) { progressor.dimensions = dimens; }
                 if (progressor2 != null) { progressor2.dimensions = dimens; }
             }
@@ -37,9 +37,9 @@ public class Progressor : MonoBehaviour
     {
         // Integer division: 1 of 3 with Max 100 gives 33, not 33.3. A maxCount of zero throws
         // here.
-        x = count * Max / maxCount;
+        targetWidth = count * Max / maxCount;
         if (!delayMode) {
-            dimens.x = x;
+            dimens.x = targetWidth;
             if (progressor != null) { progressor.dimensions = dimens; }
             if (progressor2 != null) { progressor2.dimensions = dimens; }
         }
@@ -49,10 +49,10 @@ public class Progressor : MonoBehaviour
     {
         // Float version, used for smooth timers; a zero maxCount gives infinity or NaN instead of
         // throwing.
-        x = count * Max / maxCount;
+        targetWidth = count * Max / maxCount;
         if (!delayMode)
         {
-            dimens.x = x;
+            dimens.x = targetWidth;
             if (progressor != null) { progressor.dimensions = dimens; }
             if (progressor2 != null) { progressor2.dimensions = dimens; }
         }

@@ -47,9 +47,9 @@ Language: " + Application.systemLanguage.ToString() + @"
 ========================
 
 ";
-        string str = WWW.EscapeURL("Hidden Objects Antique Office game issue");
-        Log.e("" + str);
-        Application.OpenURL("mailto:support@game.example?subject=" + str + "&body=" + "body");
+        string subject = WWW.EscapeURL("Hidden Objects Antique Office game issue");
+        Log.e("" + subject);
+        Application.OpenURL("mailto:support@game.example?subject=" + subject + "&body=" + "body");
     }
 
     public void Test3()
@@ -128,8 +128,8 @@ Language: " + Application.systemLanguage.ToString() + @"
     /// "game issue" -&gt; "game+issue" -&gt; "game%20issue". A '+' already in the input is encoded
     /// as %2B, so only spaces change.
     /// </summary>
-    string MyEscapeURL(string url)
+    string MyEscapeURL(string text)
     {
-        return WWW.EscapeURL(url).Replace("+", "%20");
+        return WWW.EscapeURL(text).Replace("+", "%20");
     }
 }

@@ -15,7 +15,7 @@ public class TextConverter : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
         // Only the merge runs on start; PrepareFiles and CheckFiles have to be called by hand.
-        SplitFiles();
+        MergeFiles();
 	}
 	
     // добавляем к каждому предложению пробел
@@ -60,8 +60,8 @@ public class TextConverter : MonoBehaviour {
             FileInfo fileInfo2 = new FileInfo(path_en + "/" + l + ".txt");
             StreamReader sr2 = fileInfo2.OpenText();
 
-            int count_incorrect1 = 0;
-            int count_incorrect2 = 0;
+            int count_correct_ru = 0;
+            int count_correct_en = 0;
 
             // A line counts when it holds at least one ';'. Lines without one are logged so they
             // can be found.
@@ -71,7 +71,7 @@ public class TextConverter : MonoBehaviour {
                     var split1 = s.Split(';');
 
                     if (split1.Length > 1) {
-                        count_incorrect1++;
+                        count_correct_ru++;
                     } else {
                         Log.e(s);
                     }
@@ -84,7 +84,7 @@ public class TextConverter : MonoBehaviour {
                     var split1 = s.Split(';');
 
                     if (split1.Length > 1) {
-                        count_incorrect2++;
+                        count_correct_en++;
                     } else {
                         Log.e(s);
                     }
@@ -95,17 +95,17 @@ public class TextConverter : MonoBehaviour {
             sr2.Close();
 
             // Both languages need exactly 50 counted lines; only failing levels are logged.
-            bool success_lang = count_incorrect1 == 50 && count_incorrect2 == 50;
+            bool success_lang = count_correct_ru == 50 && count_correct_en == 50;
             string res_lang = success_lang ? "SUCCESS" : "FAIL";
             if (!success_lang) {
-                Log.e("CHECK " + l + ".txt Complete " + res_lang + " " + count_incorrect1 + "/" + count_incorrect2);
+                Log.e("CHECK " + l + ".txt Complete " + res_lang + " " + count_correct_ru + "/" + count_correct_en);
             }
         }
         Log.e("FINISH");
     }
 
     // объединяем ру + ен
-    void SplitFiles()
+    void MergeFiles()
     {
         for (int l = 1; l <= 25; l++) {
             FileInfo fileInfo = new FileInfo(path + "/" + l + ".txt");

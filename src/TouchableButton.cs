@@ -5,7 +5,7 @@ public class TouchableButton : MonoBehaviour
     public Vector3 pressOffset;
 
     private Transform trans;
-    private Vector3 localPosition;
+    private Vector3 restPosition;
 
     void Start()
     {
@@ -17,14 +17,14 @@ public class TouchableButton : MonoBehaviour
 
     void HandleButtonButtonUpEvent(tk2dButton source)
     {
-        trans.localPosition = localPosition;
+        trans.localPosition = restPosition;
     }
 
     void HandleButtonButtonDownEvent(tk2dButton source)
     {
         // The rest position is saved on every press, so press and release must come in pairs or
         // the button drifts by pressOffset.
-        localPosition = trans.localPosition;
-        trans.localPosition = localPosition + pressOffset;
+        restPosition = trans.localPosition;
+        trans.localPosition = restPosition + pressOffset;
     }
 }
