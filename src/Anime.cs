@@ -38,11 +38,11 @@ public class Anime : MonoBehaviour
 	/// </summary>
 	public static TweenPosition AddTransition(GameObject go, Vector3 from, Vector3 to, float duration)
 	{
-		TweenPosition transition_test = go.AddComponent<TweenPosition>();
-		transition_test.from = from;
-		transition_test.to = to;
-		transition_test.duration = duration;
-        transition_test.Play(true);
-        return transition_test;
+		TweenPosition transition = go.AddComponent<TweenPosition>();
+		transition.from = from;
+		transition.to = to;
+		transition.duration = duration;
+        transition.Play(true);
+        return transition;
 	}
 }

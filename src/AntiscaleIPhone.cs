@@ -12,14 +12,14 @@ public class AntiscaleIPhone : MonoBehaviour
 
         float aspectRatio = screenWidth / screenHeight;
 
-        float iPadRatio = GAME_WIDTH / GAME_HEIGHT;
+        float gameRatio = GAME_WIDTH / GAME_HEIGHT;
 
         // Only screens narrower than 2048:1200 change. y becomes (width*1200/2048)/height, so
         // 1024x768 gives 600/768 ≈ 0.78.
-        if (aspectRatio < iPadRatio) {
-            float gameWidthProposed = screenWidth * GAME_HEIGHT / GAME_WIDTH;
-            float unitToXScaleProposed = gameWidthProposed / screenHeight;
-            transform.localScale = new Vector3(1f, unitToXScaleProposed, 1f);
+        if (aspectRatio < gameRatio) {
+            float gameHeightProposed = screenWidth * GAME_HEIGHT / GAME_WIDTH;
+            float yScaleProposed = gameHeightProposed / screenHeight;
+            transform.localScale = new Vector3(1f, yScaleProposed, 1f);
         }
     }
 }

@@ -42,12 +42,12 @@ public class ButtonHintDinamit : MonoBehaviour {
 
 		if(!active)
 		{
-			float val = (float)System.DateTime.Now.Subtract(Game.current.timeHint3).TotalSeconds;
+			float diff = (float)System.DateTime.Now.Subtract(Game.current.timeHint3).TotalSeconds;
 			// Fraction of cooldown elapsed, clamped to 1; the clip height shrinks from 1 to 0 as
 			// it refills.
-			float delta = Mathf.Min(val/Game.current.TIME_HINT3,1);
+			float filled = Mathf.Min(diff/Game.current.TIME_HINT3,1);
 
-			rect.height = 1-delta;
+			rect.height = 1-filled;
 			clipped.ClipRect = rect;
 		}
 		else

@@ -53,9 +53,9 @@ public class ButtonHintLights : MonoBehaviour
 
 			// Fraction of the wait that has passed, capped at 1; e.g. 30 s of 120 gives 0.25, so
 			// the clip height becomes 0.75.
-			float toHeight = Mathf.Min(diff / Game.current.TIME_HINT1, 1f);
+			float filled = Mathf.Min(diff / Game.current.TIME_HINT1, 1f);
 
-			rect.height = 1f - toHeight;
+			rect.height = 1f - filled;
 			clipped.ClipRect = rect;
 
 			return;

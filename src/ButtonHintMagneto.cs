@@ -40,9 +40,9 @@ public class ButtonHintMagneto : MonoBehaviour
 			float diff = (float)DateTime.Now.Subtract(Game.current.timeHint2).TotalSeconds;
 
 			// Elapsed share of the wait, capped at 1; the clip height is what remains.
-			float toHeight = Mathf.Min(diff / Game.current.TIME_HINT2, 1f);
+			float filled = Mathf.Min(diff / Game.current.TIME_HINT2, 1f);
 
-			rect.height = 1f - toHeight;
+			rect.height = 1f - filled;
 			clipped.ClipRect = rect;
 
 			return;

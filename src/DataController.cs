@@ -50,10 +50,10 @@ public class DataController : MonoBehaviour {
 			string line = sr.ReadLine();
 			while(line != null)
 			{
-				string[] ch = line.Split(' ');
-				if(ch != null)
+				string[] fields = line.Split(' ');
+				if(fields != null)
 				{
-					comp.Add(ch[0], new Indexer(Convert.ToInt16(ch[1]), Convert.ToInt16(ch[2]), Convert.ToInt16(ch[3])));
+					comp.Add(fields[0], new Indexer(Convert.ToInt16(fields[1]), Convert.ToInt16(fields[2]), Convert.ToInt16(fields[3])));
 				}
 				line = sr.ReadLine();
 			}
@@ -91,17 +91,17 @@ public class DataController : MonoBehaviour {
 	{
 		if(assetCompare != null)
 		{
-			Indexer obj = null;
-			// A name missing from the table leaves obj null, so check SpriteExists first.
-			comp.TryGetValue(name, out obj);
+			Indexer entry = null;
+			// A name missing from the table leaves entry null, so check SpriteExists first.
+			comp.TryGetValue(name, out entry);
 
             // The variant picks the column, so variant 2 uses the second number on the line.
-            int index1 = obj.indexes[index - 1];
+            int layer = entry.indexes[index - 1];
 
-            if (index1 == 0) sprite.SetSprite(dataOriginal, name);
-            else if (index1 == 1) sprite.SetSprite(dataLayer1, name);
-            else if (index1 == 2) sprite.SetSprite(dataLayer2, name);
-            else if (index1 == 3) sprite.SetSprite(dataLayer3, name);
+            if (layer == 0) sprite.SetSprite(dataOriginal, name);
+            else if (layer == 1) sprite.SetSprite(dataLayer1, name);
+            else if (layer == 2) sprite.SetSprite(dataLayer2, name);
+            else if (layer == 3) sprite.SetSprite(dataLayer3, name);
         }
 		else
 		{

@@ -520,14 +520,14 @@ public class GameController : MonoBehaviour {
 		
 		// Body lists the app version, device model and type, OS and system language for the
 		// support mail.
-		string properties = "---------------------------------\nPlease let us know what's wrong and we'll get back to you as soon as we can.\n---------------------------------\nDevice Information\nSafari Adventure v"+1.5
+		string body = "---------------------------------\nPlease let us know what's wrong and we'll get back to you as soon as we can.\n---------------------------------\nDevice Information\nSafari Adventure v"+1.5
 			+"\nDevice: "+SystemInfo.deviceModel+" "+SystemInfo.deviceType
 			+"\nOS Version: "+SystemInfo.operatingSystem
 			+"\nLanguage: "+Application.systemLanguage.ToString()
 			+"\n========================\n\n";
 
 		AndroidJavaClass messagingClass = new AndroidJavaClass("com.brinerel.unitymessaging.UnityMessaging");
-		messagingClass.CallStatic<bool>("openEmailApp","Safari Adventure game issue",properties,"support@studio.example");
+		messagingClass.CallStatic<bool>("openEmailApp","Safari Adventure game issue",body,"support@studio.example");
 	}
 	
 	private string MyEscapeURL(string url)

@@ -27,8 +27,8 @@ public class GeneratorText {
 		
 		string face = Texts.Get(Texts.HEROES[faceNo]).Trim();
 		string adv = Texts.Get(Texts.PROMO[promoNo]).Trim();
-		string sub2 = Texts.Get(subject_name).Trim();
-		string text = face + " " + adv + " \"" + article + sub2 +"\"" ;
+		string subject = Texts.Get(subject_name).Trim();
+		string text = face + " " + adv + " \"" + article + subject +"\"" ;
 		return text;
 	}
 	/// <summary>
@@ -59,8 +59,8 @@ public class GeneratorText {
 		
 		string face = Texts.Get(Texts.HEROES[faceNo],language).Trim();
 		string adv = Texts.Get(Texts.PROMO[promoNo],language).Trim();
-		string sub2 = Texts.Get(subject_name.ToLower(),language).Trim();
-		string text = face + " " + adv + " \"" + article + sub2 +"\"" ;
+		string subject = Texts.Get(subject_name.ToLower(),language).Trim();
+		string text = face + " " + adv + " \"" + article + subject +"\"" ;
 		return text;
 	}
 }

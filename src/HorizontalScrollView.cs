@@ -43,10 +43,10 @@ public class HorizontalScrollView : MonoBehaviour {
             float timeAfterStart = Time.time - startAnimeTime;
             // The division by 2 stretches the fling to 2 s. Velocity falls linearly: a start of 10
             // is 5 after one second.
-            float timeOfAnimeEnd = timeAfterStart / 2;
+            float progress = timeAfterStart / 2;
             
-            if (timeOfAnimeEnd <= 1) {
-                velocityX = startVelocityX - (startVelocityX * timeOfAnimeEnd);
+            if (progress <= 1) {
+                velocityX = startVelocityX - (startVelocityX * progress);
                 move(getX() + velocityX);
             } else {
                 velocityX = 0;

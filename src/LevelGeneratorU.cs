@@ -10,11 +10,11 @@ public class LevelGeneratorU : MonoBehaviour
 	{
 		
 		// Rewrites each line of levels.txt as a quoted, comma-terminated string in levels_out.txt.
-		FileInfo theSourceFile = new FileInfo (path + "/levels_out.txt");
-		StreamWriter writer = new StreamWriter (theSourceFile.Create ());
+		FileInfo outputFile = new FileInfo (path + "/levels_out.txt");
+		StreamWriter writer = new StreamWriter (outputFile.Create ());
 		
-		FileInfo source1 = new FileInfo (path + "/levels.txt");
-		StreamReader reader = source1.OpenText ();
+		FileInfo inputFile = new FileInfo (path + "/levels.txt");
+		StreamReader reader = inputFile.OpenText ();
 		while (!reader.EndOfStream)
 		{
 			string text = reader.ReadLine ();

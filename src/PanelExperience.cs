@@ -52,9 +52,9 @@ public class PanelExperience : MonoBehaviour
         Rect r = progressor.ClipRect;
         float maxX = 0.58f;
         // Fraction of the bar filled, 0 to 1; the clip rect slides from -0.95 up to -0.37 at full.
-        float xp = (float)Game.current.player_xp / (float)count;
-        float xx = xp * maxX;
-        r.x = -0.95f + xx;
+        float filled = (float)Game.current.player_xp / (float)count;
+        float offset = filled * maxX;
+        r.x = -0.95f + offset;
         progressor.ClipRect = r;
     }
 

@@ -71,21 +71,21 @@ public class Utils {
 	/// </summary>
 	public static TweenRotation GetRotation(GameObject go)
 	{
-		TweenRotation a = go.GetComponent<TweenRotation>();
-		if (a == null)
+		TweenRotation tween = go.GetComponent<TweenRotation>();
+		if (tween == null)
 		{
-			a = go.AddComponent<TweenRotation>();
+			tween = go.AddComponent<TweenRotation>();
 		}
-		return a;
+		return tween;
 	}
 
 	public static TweenScale GetScale(GameObject go)
 	{
-		TweenScale a = go.GetComponent<TweenScale>();
-		if (a == null)
+		TweenScale tween = go.GetComponent<TweenScale>();
+		if (tween == null)
 		{
-			a = go.AddComponent<TweenScale>();
+			tween = go.AddComponent<TweenScale>();
 		}
-		return a;
+		return tween;
 	}
 }

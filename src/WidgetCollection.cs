@@ -17,11 +17,11 @@ public class WidgetCollection : MonoBehaviour
             int id = p + 1;
             images[p].scale = new Vector3(1, 1, 1);
             Utils.Load(images[p], "Level_" + levelNo + "/Original/" + id);
-            Bounds b = images[p].GetUntrimmedBounds();
+            Bounds bounds = images[p].GetUntrimmedBounds();
             // Fits each item inside a 100 by 100 box without enlarging it, e.g. a 200 by 50 image
             // scales to 0.5.
-            float v = Mathf.Min(Mathf.Min(100 / b.size.x, 100 / b.size.y), 1);
-            images[p].scale = new Vector3(v, v, v);
+            float fit = Mathf.Min(Mathf.Min(100 / bounds.size.x, 100 / bounds.size.y), 1);
+            images[p].scale = new Vector3(fit, fit, fit);
             // Items not yet found are drawn as dark, partly transparent silhouettes.
             images[p].color = Game.current.Finded(levelNo, p) ? colorEnabled : colorDisabled;
         }

@@ -77,12 +77,12 @@ public class WidgetHorizontalScrollView : MonoBehaviour
   }
   public LevelSprite CreateLevel(int levelNo, Vector3 position)
   {
-    GameObject gameObject = (GameObject) UnityEngine.Object.Instantiate(this.levelSpritePrefab);
-    gameObject.transform.parent = this.content;
-    gameObject.transform.localPosition = position;
-    LevelSprite component = gameObject.GetComponent<LevelSprite>();
-    component.Init(levelNo, this.controller);
-    return component;
+    GameObject levelObject = (GameObject) UnityEngine.Object.Instantiate(this.levelSpritePrefab);
+    levelObject.transform.parent = this.content;
+    levelObject.transform.localPosition = position;
+    LevelSprite levelSprite = levelObject.GetComponent<LevelSprite>();
+    levelSprite.Init(levelNo, this.controller);
+    return levelSprite;
   }
 
   /// <summary>

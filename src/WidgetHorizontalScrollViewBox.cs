@@ -67,13 +67,13 @@ public class WidgetHorizontalScrollViewBox : MonoBehaviour
 
   public LevelSpriteBox CreateLevel(int levelNo, Vector3 position)
   {
-    GameObject gameObject = (GameObject) UnityEngine.Object.Instantiate(this.levelSpritePrefab);
-    gameObject.transform.parent = this.content;
-    gameObject.transform.localPosition = position;
-    LevelSpriteBox component = gameObject.GetComponent<LevelSpriteBox>();
+    GameObject levelObject = (GameObject) UnityEngine.Object.Instantiate(this.levelSpritePrefab);
+    levelObject.transform.parent = this.content;
+    levelObject.transform.localPosition = position;
+    LevelSpriteBox levelBox = levelObject.GetComponent<LevelSpriteBox>();
     // Tiles get this widget as their owner so a click can call back OnLevelClick.
-    component.Init(this, levelNo);
-    return component;
+    levelBox.Init(this, levelNo);
+    return levelBox;
   }
 
   private void Update()

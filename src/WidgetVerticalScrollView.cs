@@ -71,11 +71,11 @@ public class WidgetVerticalScrollView : MonoBehaviour
         {
           if (touch.phase == TouchPhase.Began)
           {
-            Vector3 Posi = Camera.main.ScreenToWorldPoint(touch.position);
+            Vector3 pressPosition = Camera.main.ScreenToWorldPoint(touch.position);
             // Presses above y=924 are ignored unless x is within 100..500, leaving the rest of
             // that strip to other controls.
-            if(Posi.y > 924)
-              if(Posi.x <100 || Posi.x > 500)
+            if(pressPosition.y > 924)
+              if(pressPosition.x <100 || pressPosition.x > 500)
                 return;
             this.onTouchDown(Camera.main.ScreenToWorldPoint(touch.position));
           }
@@ -92,9 +92,9 @@ public class WidgetVerticalScrollView : MonoBehaviour
     }
     else if (Input.GetMouseButtonDown(0))
     {
-        Vector3 Posi = Camera.main.ScreenToWorldPoint(Input.mousePosition);
-        if(Posi.y > 924)
-            if(Posi.x <100 || Posi.x > 500)
+        Vector3 pressPosition = Camera.main.ScreenToWorldPoint(Input.mousePosition);
+        if(pressPosition.y > 924)
+            if(pressPosition.x <100 || pressPosition.x > 500)
             return;
       this.onTouchDown(Camera.main.ScreenToWorldPoint(Input.mousePosition));
     }
